@@ -1701,7 +1701,7 @@ namespace Admin
                         {
                             if (!resp.IsSuccessStatusCode) continue;
 
-                            string ip = (await resp.Content.ReadAsStringAsync(reqCts.Token)).Trim();
+                            string ip = (await resp.Content.ReadAsStringAsync()).Trim();
 
                             if (System.Net.IPAddress.TryParse(ip, out _))
                                 return ip;

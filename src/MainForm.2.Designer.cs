@@ -1,10 +1,6 @@
 using Admin;
-using Admin.CustomUI;
-using Admin.EX_FORM;
 using System.Drawing;
 using System.Windows.Forms;
-using Admin.CMC.CONTROLS;
-using FubarDev.FtpServer.FtpCommands;
 using System;
 
 namespace Admin

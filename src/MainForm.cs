@@ -13,7 +13,6 @@ using System.Security.AccessControl;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using Google.Cloud.Firestore;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -41,6 +40,26 @@ namespace Admin
         #region winform 초기창 노멀로 보이게 하기
         protected override bool DoubleBuffered { get; set; } = true;
         #endregion
+
+        public static readonly string MBOXCAPTION = prideLin.Program.programName;
+        private const int HOTKEY_ID = 1000;
+        private const int ADV_DATA_BUDGET = 31;
+
+        public static MainForm O;
+        public static ClientList CLL = new ClientList();
+        public static ClassroomServer SVR = new ClassroomServer();
+
+        public MainForm()
+        {
+            O = this;
+            InitializeComponent();
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                // Mono 에는 WebView2 가 그릴 때 부르는 user32 의 BeginPaint 가 없고 브라우저 엔진도 없다
+                PBXTITLEWEB.Visible = false;
+                webView21.Visible = false;
+            }
+        }
 
         public static bool IsFirewallRuleExists(string ruleName)
         {
@@ -129,7 +148,7 @@ namespace Admin
                             {
                                 using (var extTypeCommandKey = extTypeOpenKey.CreateSubKey("command"))
                                 {
-                                    string appStartPath = Environment.ProcessPath;
+                                    string appStartPath = Application.ExecutablePath;
                                     string cmd = string.Format("\"{0}\" \"%1\"", appStartPath);
                                     extTypeCommandKey.SetValue(null, cmd);
                                     try

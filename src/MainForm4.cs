@@ -7,10 +7,6 @@ using Newtonsoft.Json;
 using System.Text.Encodings.Web;
 using System.Windows.Forms;
 using Microsoft.Web.WebView2.Core;
-using Google.Cloud.Firestore.V1;
-using Google.Cloud.Firestore;
-using Google.Api;
-using Admin.Firebase;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Converters;
 

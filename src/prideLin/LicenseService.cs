@@ -984,7 +984,7 @@ namespace prideLin
                 using (var resp = await http.SendAsync(req, ct).ConfigureAwait(true))
                 {
                     resp.EnsureSuccessStatusCode();
-                    return (await resp.Content.ReadAsStringAsync(ct).ConfigureAwait(true)).Trim();
+                    return (await resp.Content.ReadAsStringAsync().ConfigureAwait(true)).Trim();
                 }
             }
         }

@@ -630,17 +630,15 @@ namespace prideLin20220712
         }
 
         /// <summary>
-        /// Force-kills every process with the given image name. ArgumentList passes /F, /IM and the
-        /// name as separate arguments, so a name containing spaces stays one argument.
+        /// Force-kills every process with the given image name. The name is passed quoted after /F
+        /// and /IM, so a name containing spaces stays one argument.
         /// </summary>
         private void KillProcessName(string killname)
         {
             try
             {
                 ProcessStartInfo startInfo = new ProcessStartInfo("taskkill.exe");
-                startInfo.ArgumentList.Add("/F");
-                startInfo.ArgumentList.Add("/IM");
-                startInfo.ArgumentList.Add(killname);
+                startInfo.Arguments = "/F /IM \"" + killname + "\"";
                 Process process = new Process();
                 startInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 startInfo.CreateNoWindow = true;
@@ -1022,14 +1020,7 @@ namespace prideLin20220712
             }
             string path = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "CloudPlatForm", "txtPid.txt");
             ProcessStartInfo startInfo = new ProcessStartInfo("tasklist.exe");
-            startInfo.ArgumentList.Add("/FI");
-            startInfo.ArgumentList.Add("USERNAME eq " + this.username);
-            startInfo.ArgumentList.Add("/FI");
-            startInfo.ArgumentList.Add("Status eq Running");
-            startInfo.ArgumentList.Add("/FI");
-            startInfo.ArgumentList.Add("IMAGENAME eq " + bookPath);
-            startInfo.ArgumentList.Add("/fo");
-            startInfo.ArgumentList.Add("list");
+            startInfo.Arguments = "/FI \"USERNAME eq " + this.username + "\" /FI \"Status eq Running\" /FI \"IMAGENAME eq " + bookPath + "\" /fo list";
             Process process = new Process();
             startInfo.WindowStyle = ProcessWindowStyle.Hidden;
             startInfo.CreateNoWindow = true;

@@ -275,7 +275,7 @@ namespace Admin.NewUI.Bridge
                 // Registered values are replaced first, by exact ordinal match, so they are
                 // removed even when they fit none of the patterns below.
                 foreach (var secret in Secrets)
-                    value = value.Replace(secret, "[REDACTED]", StringComparison.Ordinal);
+                    value = value.Replace(secret, "[REDACTED]");
             }
             // Masks any run that starts with "AIza" followed by at least 20 letters, digits,
             // underscores or hyphens.

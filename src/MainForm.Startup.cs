@@ -1,0 +1,34 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace Admin
+{
+    public partial class MainForm : Form
+    {
+        private void MainForm_Shown(object sender, EventArgs e)
+        {
+        }
+    }
+}
+namespace prideLin
+{
+    public static class Share
+    {
+        public static string file_args = "";
+        public static string lanrotoVersion = "";
+        public static string serialCPU = "0";
+        public static string serialMB = "0";
+        public static string ext = ".clf";
+        public static string extType = "clf";
+        public static string fileTypeDesc = "";
+        public static string mainWeb = "";
+        public static string FSN = "";
+        public static void versionRegistryValue() { }
+        public static void DecryptFile(string path) { }
+        public static void FolderSn(string path) { }
+    }
+    public static class Scr_LoopControl { }
+    public static class InternetCheck { }
+    public class LanrotoUnzip { public static void UnZip(string path) { } }
+}
