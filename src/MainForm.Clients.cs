@@ -94,8 +94,37 @@ namespace Admin
         {
         }
 
+        private void SVR_ClientConnected(ClientInfo ci)
+        {
+            CLL.ITEMS.Add(ci);
+            ClientUpdateListView_B(true);
+        }
+
+        private void SVR_ClientDisconnected(ClientInfo ci)
+        {
+            int n = CLL.Find(ci.MU);
+            if (n >= 0)
+                CLL.ITEMS.RemoveAt(n);
+            ClientUpdateListView_B(true);
+        }
+
+        /// <summary>
+        /// One item per visible connected PC: Name = MU, Text = MACHINE, Tag = the ClientInfo.
+        /// </summary>
         private void ClientUpdateListView_B(bool all)
         {
+            LV_CLIENT_B.BeginUpdate();
+            LV_CLIENT_B.Items.Clear();
+            foreach (ClientInfo ci in CLL.ITEMS)
+            {
+                if (ci.VISIBLE == false)
+                    continue;
+                ListViewItem item = new ListViewItem(ci.MACHINE);
+                item.Name = ci.MU;
+                item.Tag = ci;
+                LV_CLIENT_B.Items.Add(item);
+            }
+            LV_CLIENT_B.EndUpdate();
         }
 
         private System.Threading.Tasks.Task ClientListViewMain()

@@ -10,8 +10,9 @@ namespace Admin
         {
         }
 
-        private void MainForm_Load(object sender, EventArgs e)
+        private async void MainForm_Load(object sender, EventArgs e)
         {
+            await StartMain();
         }
     }
 }

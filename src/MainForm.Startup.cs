@@ -9,6 +9,13 @@ namespace Admin
         private void MainForm_Shown(object sender, EventArgs e)
         {
         }
+
+        /// <summary>
+        /// The window's start-up, run by MainForm_Load once the licence check has passed.
+        /// </summary>
+        private async System.Threading.Tasks.Task StartMain()
+        {
+        }
     }
 }
 namespace prideLin

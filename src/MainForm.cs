@@ -53,6 +53,8 @@ namespace Admin
         {
             O = this;
             InitializeComponent();
+            SVR.ClientConnected += SVR_ClientConnected;
+            SVR.ClientDisconnected += SVR_ClientDisconnected;
             if (Type.GetType("Mono.Runtime") != null)
             {
                 // Mono 에는 WebView2 가 그릴 때 부르는 user32 의 BeginPaint 가 없고 브라우저 엔진도 없다
