@@ -54,7 +54,7 @@ namespace Admin.NewUI
         /// </summary>
         private float Dp(float px)
         {
-            return px * (DeviceDpi / 96f);
+            return px * (CurrentDpi() / 96f);
         }
 
         /// <summary>
@@ -63,8 +63,20 @@ namespace Admin.NewUI
         /// </summary>
         private int Dp(int px)
         {
-            return (int)Math.Round(px * (DeviceDpi / 96f));
+            return (int)Math.Round(px * (CurrentDpi() / 96f));
         }
+
+        /// <summary>
+        /// DeviceDpi, or the screen's DPI where the runtime has no Control.DeviceDpi (Mono).
+        /// </summary>
+        private float CurrentDpi()
+        {
+            try { return ReadDeviceDpi(); }
+            catch (MissingMethodException) { using (var g = Graphics.FromHwnd(IntPtr.Zero)) return g.DpiX; }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private int ReadDeviceDpi() => DeviceDpi;
 
         public override bool AutoSize
         {
