@@ -13,17 +13,17 @@ namespace Admin.Tests
             {
                 using (MainForm f = new MainForm())
                 {
-                    f.Show();
-                    Ui.Pump();
+                    Ui.Open(f);
                     MenuStrip menu = Ui.Field<MenuStrip>(f, "menu");
                     string[] top = menu.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
                     Assert.Contains("프로그램(&P)", top);
                     Assert.Contains("퀵메뉴(Q)", top);
                     Assert.Contains("홈으로(&I)", top);
-                    Assert.True(Ui.Field<TableLayoutPanel>(f, "tableLayoutPanel26").Visible);
-                    Assert.True(Ui.Field<Control>(f, "splitContainerRight").Visible);
-                    Assert.True(Ui.Field<Control>(f, "TBL_STATE_VIEW").Visible);
-                    f.Close();
+                    foreach (string name in new[] { "tableLayoutPanel26", "splitContainerRight", "LV_CLIENT_B", "TBL_STATE_VIEW" })
+                    {
+                        Control c = Ui.Field<Control>(f, name);
+                        Assert.True(c.Width > 0 && c.Height > 0, name);
+                    }
                 }
             });
         }

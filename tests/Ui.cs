@@ -81,6 +81,18 @@ namespace Admin.Tests
             return true;
         }
 
+        /// <summary>
+        /// Creates the window's handles and lays it out without showing it: showing would run
+        /// MainForm_Load and its licence check, and the tests begin behind that check.
+        /// </summary>
+        public static void Open(Control c)
+        {
+            IntPtr h = c.Handle;
+            foreach (Control child in c.Controls)
+                Open(child);
+            c.PerformLayout();
+        }
+
         public static void Pump(int ms = 200)
         {
             Until(() => false, ms);
@@ -161,11 +173,16 @@ namespace Admin.Tests
 
     /// <summary>
     /// Gives each test an empty data folder (LocalApplicationData), an empty shared folder under
-    /// My Documents and no saved settings.
+    /// My Documents, no saved settings, and a fresh client list and classroom-server stand-in with
+    /// three PCs (pc01..pc03) and its own log.
     /// </summary>
     public abstract class TestEnv : IDisposable
     {
         protected readonly string DATA;
+        /// <summary>
+        /// The classroom-server stand-in's log: one line per command and PC.
+        /// </summary>
+        protected readonly string LOG;
 
         protected TestEnv()
         {
@@ -176,6 +193,20 @@ namespace Admin.Tests
             string shared = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), prideLin.Program.programName + " 공유폴더");
             if (Directory.Exists(shared))
                 Directory.Delete(shared, true);
+
+            ClassroomServer.PCLISTPATH = Path.Combine(DATA, "classroom_pcs.txt");
+            File.WriteAllLines(ClassroomServer.PCLISTPATH, new[] { "pc01 00-1A-2B-3C-4D-01 127.0.0.1", "pc02 00-1A-2B-3C-4D-02 127.0.0.1", "pc03 00-1A-2B-3C-4D-03 127.0.0.1" });
+            LOG = ClassroomServer.LOGPATH = Path.Combine(DATA, "classroom_server.log");
+            MainForm.CLL = new ClientList();
+            MainForm.SVR = new ClassroomServer();
+        }
+
+        /// <summary>
+        /// The stand-in's log lines so far.
+        /// </summary>
+        protected string[] LogLines()
+        {
+            return File.Exists(LOG) ? File.ReadAllLines(LOG) : new string[0];
         }
 
         public virtual void Dispose()
