@@ -98,6 +98,8 @@ namespace Admin
         {
             CLL.ITEMS.Add(ci);
             ClientUpdateListView_B(true);
+            ChatUserAdd(ClientItems());
+            ChatUserUpdateListView();
         }
 
         private void SVR_ClientDisconnected(ClientInfo ci)
@@ -106,6 +108,8 @@ namespace Admin
             if (n >= 0)
                 CLL.ITEMS.RemoveAt(n);
             ClientUpdateListView_B(true);
+            ChatUserAdd(ClientItems());
+            ChatUserUpdateListView();
         }
 
         /// <summary>
