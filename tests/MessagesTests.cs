@@ -9,17 +9,6 @@ namespace Admin.Tests
 {
     public class MessagesTests : TestEnv
     {
-        private readonly string LOG;
-
-        public MessagesTests()
-        {
-            string pcs = Path.Combine(DATA, "pcs.txt");
-            File.WriteAllLines(pcs, new[] { "pc01 00:11:22:33:44:01 127.0.0.1", "pc02 00:11:22:33:44:02 127.0.0.1", "pc03 00:11:22:33:44:03 127.0.0.1" });
-            LOG = Path.Combine(DATA, "svr.log");
-            ClassroomServer.PCLISTPATH = pcs;
-            ClassroomServer.LOGPATH = LOG;
-        }
-
         /// <summary>
         /// Runs body on a new MainForm whose stand-in server has connected the three PCs.
         /// </summary>
@@ -27,11 +16,9 @@ namespace Admin.Tests
         {
             Ui.Run(() =>
             {
-                MainForm.CLL = new ClientList();
-                MainForm.SVR = new ClassroomServer();
                 using (MainForm f = new MainForm())
                 {
-                    f.Show();
+                    Ui.Open(f);
                     MainForm.SVR.Run().Wait();
                     try { body(f, Ui.Field<ListView>(f, "LV_MSGUSER")); }
                     finally
@@ -43,11 +30,6 @@ namespace Admin.Tests
                     }
                 }
             });
-        }
-
-        private string[] Log()
-        {
-            return File.Exists(LOG) ? File.ReadAllLines(LOG) : new string[0];
         }
 
         private static string[] Notices()
@@ -74,7 +56,7 @@ namespace Admin.Tests
                 Type(f, "수업을 시작합니다");
                 Ui.Call(f, "TB_MSGEDIT_KeyDown", null, new KeyEventArgs(Keys.Enter));
 
-                Assert.Equal(new[] { "pc01\tMessage\t수업을 시작합니다", "pc03\tMessage\t수업을 시작합니다" }, Log());
+                Assert.Equal(new[] { "pc01\tMessage\t수업을 시작합니다", "pc03\tMessage\t수업을 시작합니다" }, LogLines());
                 Assert.Contains("pc01, pc03 ◀ 수업을 시작합니다", Ui.Field<RichTextBox>(f, "RT_CHATMSG").Text);
                 Assert.Equal("", Ui.Field<TextBox>(f, "TB_MSGEDIT").Text);
             });
@@ -89,7 +71,7 @@ namespace Admin.Tests
                 Ui.Field<CheckBox>(f, "CK_MSGALARM").Checked = true;
                 Type(f, "조용히");
                 Ui.Call(f, "BTN_MSGSEND_Click", null, EventArgs.Empty);
-                Assert.Equal(new[] { "pc01\tMessageAlarm\t조용히", "pc02\tMessageAlarm\t조용히", "pc03\tMessageAlarm\t조용히" }, Log());
+                Assert.Equal(new[] { "pc01\tMessageAlarm\t조용히", "pc02\tMessageAlarm\t조용히", "pc03\tMessageAlarm\t조용히" }, LogLines());
 
                 Ui.Call(f, "LV_MSGUSER_MouseUp", lv, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
                 ContextMenuStrip menu = Ui.Field<ContextMenuStrip>(f, "contextMenuStrip1");
@@ -99,7 +81,7 @@ namespace Admin.Tests
 
                 Type(f, "다시");
                 Ui.Call(f, "BTN_MSGSEND_Click", null, EventArgs.Empty);
-                Assert.Equal(3, Log().Length);
+                Assert.Equal(3, LogLines().Length);
                 Assert.Contains("메시지를 받을 컴퓨터를 선택하십시오.", Notices());
 
                 MainForm.SVR.Stop().Wait();
@@ -118,12 +100,12 @@ namespace Admin.Tests
                 Assert.Equal("pc02", Ui.Field<Label>(f, "ED_MSGUSERTMP").Text);
                 Type(f, "임시");
                 Ui.Call(f, "BTN_MSGSEND_Click", null, EventArgs.Empty);
-                Assert.Equal(new[] { "pc02\tMessage\t임시" }, Log());
+                Assert.Equal(new[] { "pc02\tMessage\t임시" }, LogLines());
 
                 Ui.Call(f, "Menu_chat_Click", null, EventArgs.Empty);
                 Type(f, "목록");
                 Ui.Call(f, "BTN_MSGSEND_Click", null, EventArgs.Empty);
-                Assert.Equal("pc01\tMessage\t목록", Log().Last());
+                Assert.Equal("pc01\tMessage\t목록", LogLines().Last());
             });
         }
 
@@ -135,7 +117,7 @@ namespace Admin.Tests
                 Ui.Call(f, "BTN_MSGLST_CHECKALL_Click", null, EventArgs.Empty);
                 Type(f, "  ");
                 Ui.Call(f, "BTN_MSGSEND_Click", null, EventArgs.Empty);
-                Assert.Empty(Log());
+                Assert.Empty(LogLines());
                 Assert.Contains("보낼 메시지를 입력하십시오.", Notices());
             });
         }

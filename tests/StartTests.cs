@@ -22,7 +22,7 @@ namespace Admin.Tests
                     foreach (string name in new[] { "tableLayoutPanel26", "splitContainerRight", "LV_CLIENT_B", "TBL_STATE_VIEW" })
                     {
                         Control c = Ui.Field<Control>(f, name);
-                        Assert.True(c.Width > 0 && c.Height > 0, name);
+                        Assert.True(c.Visible && c.Width > 0 && c.Height > 0, name);
                     }
                 }
             });

@@ -82,15 +82,16 @@ namespace Admin.Tests
         }
 
         /// <summary>
-        /// Creates the window's handles and lays it out without showing it: showing would run
-        /// MainForm_Load and its licence check, and the tests begin behind that check.
+        /// Shows the window as it stands once the licence check has passed: the tests begin behind
+        /// that check, so MainForm_Load, which runs it, is taken off the Load event first.
         /// </summary>
-        public static void Open(Control c)
+        public static void Open(Form f)
         {
-            IntPtr h = c.Handle;
-            foreach (Control child in c.Controls)
-                Open(child);
-            c.PerformLayout();
+            MethodInfo load = f.GetType().GetMethod("MainForm_Load", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (load != null)
+                typeof(Form).GetEvent("Load").RemoveEventHandler(f, Delegate.CreateDelegate(typeof(EventHandler), f, load));
+            f.Show();
+            Pump(100);
         }
 
         public static void Pump(int ms = 200)
