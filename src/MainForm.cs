@@ -60,6 +60,8 @@ namespace Admin
                 // Mono 에는 WebView2 가 그릴 때 부르는 user32 의 BeginPaint 가 없고 브라우저 엔진도 없다
                 PBXTITLEWEB.Visible = false;
                 webView21.Visible = false;
+                // Mono 의 AutoSize 폼은 도킹 배치를 하지 않아 메뉴가 가려진다
+                AutoSize = false;
             }
         }
 
