@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
@@ -17,25 +16,17 @@ namespace Admin.Tests
     /// </summary>
     public class FilesTests : TestEnv
     {
-        private readonly string LOG;
         private readonly string SHARED;
         private MainForm F;
 
         public FilesTests()
         {
-            LOG = Path.Combine(DATA, "svr.log");
-            ClassroomServer.LOGPATH = LOG;
-            ClassroomServer.PCLISTPATH = Path.Combine(DATA, "pcs.txt");
-            File.WriteAllLines(ClassroomServer.PCLISTPATH, new[] { "pc01 00-1A-2B-3C-4D-01 10.0.0.1", "pc02 00-1A-2B-3C-4D-02 10.0.0.2" });
+            File.WriteAllLines(ClassroomServer.PCLISTPATH, new[] { "pc01 00-1A-2B-3C-4D-01 127.0.0.1", "pc02 00-1A-2B-3C-4D-02 127.0.0.1" });
             SHARED = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), prideLin.Program.programName + " 공유폴더");
             Ui.Run(() =>
             {
-                // Windows of earlier tests stay subscribed to the one classroom server.
-                foreach (string ev in new[] { "ClientConnected", "ClientDisconnected" })
-                    typeof(ClassroomServer).GetField(ev, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(MainForm.SVR, null);
-                MainForm.CLL.ITEMS.Clear();
                 F = new MainForm();
-                F.Show();
+                Ui.Open(F);
                 MainForm.SVR.Run();
             });
         }
@@ -49,11 +40,6 @@ namespace Admin.Tests
                 F.Dispose();
             });
             base.Dispose();
-        }
-
-        private string[] Log()
-        {
-            return File.Exists(LOG) ? File.ReadAllLines(LOG) : new string[0];
         }
 
         /// <summary>
@@ -99,7 +85,7 @@ namespace Admin.Tests
 
             Assert.Equal("A", File.ReadAllText(Path.Combine(SHARED, "보낼파일", "숙제1.txt")));
             Assert.Equal("B", File.ReadAllText(Path.Combine(SHARED, "보낼파일", "b.txt")));
-            Assert.Equal(new[] { "pc01\tFILE_SEND\t보낼파일\\숙제1.txt|보낼파일\\b.txt", "pc02\tFILE_SEND\t보낼파일\\숙제1.txt|보낼파일\\b.txt" }, Log());
+            Assert.Equal(new[] { "pc01\tFILE_SEND\t보낼파일\\숙제1.txt|보낼파일\\b.txt", "pc02\tFILE_SEND\t보낼파일\\숙제1.txt|보낼파일\\b.txt" }, LogLines());
 
             FtpWebRequest req = (FtpWebRequest)WebRequest.Create("ftp://127.0.0.1:" + port + "/보낼파일/");
             req.Method = WebRequestMethods.Ftp.ListDirectory;
@@ -131,7 +117,7 @@ namespace Admin.Tests
                 using (Dialogs d = new Dialogs(f => DialogResult.Cancel))
                     Ui.Call(F, "BTN_FILE_SEND_Click", null, EventArgs.Empty);
             });
-            Assert.Empty(Log());
+            Assert.Empty(LogLines());
             Assert.False(Directory.Exists(SHARED) && Directory.EnumerateFileSystemEntries(Path.Combine(SHARED, "보낼파일")).Any());
         }
 
@@ -147,7 +133,7 @@ namespace Admin.Tests
                 }))
                     Ui.Call(F, "BTN_FILE_RECEIVE_Click", null, EventArgs.Empty);
             });
-            Assert.Equal(new[] { "pc01\tFILE_RECV\t보낼파일\\*|받은파일\\과제1\\pc01_*", "pc02\tFILE_RECV\t보낼파일\\*|받은파일\\과제1\\pc02_*" }, Log());
+            Assert.Equal(new[] { "pc01\tFILE_RECV\t보낼파일\\*|받은파일\\과제1\\pc01_*", "pc02\tFILE_RECV\t보낼파일\\*|받은파일\\과제1\\pc02_*" }, LogLines());
             Assert.True(Directory.Exists(Path.Combine(SHARED, "받은파일", "과제1")));
         }
 
@@ -172,7 +158,7 @@ namespace Admin.Tests
             });
             Assert.True(Directory.Exists(recv));
             Assert.Empty(Directory.EnumerateFileSystemEntries(recv));
-            Assert.Empty(Log());
+            Assert.Empty(LogLines());
         }
 
         [Fact]
@@ -188,7 +174,7 @@ namespace Admin.Tests
                     Ui.Call(F, "BTN_FILE_DEL_Click", null, EventArgs.Empty);
                 }
             });
-            Assert.Equal(new[] { "pc02\tFILE_CLEAR\t보낼파일", "pc02\tFILE_CLEAR\t받은파일" }, Log());
+            Assert.Equal(new[] { "pc02\tFILE_CLEAR\t보낼파일", "pc02\tFILE_CLEAR\t받은파일" }, LogLines());
         }
 
         [Fact]
