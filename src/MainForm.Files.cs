@@ -136,7 +136,7 @@ namespace Admin
                 NotificationForm.ShowNotification("연결된 사용자 컴퓨터가 없습니다.", Location);
                 return;
             }
-            if (MessageBox.Show(this, "사용자 컴퓨터 " + targets.Count + "대의 \"" + dir + "\" 폴더를 비우시겠습니까?", MBOXCAPTION, MessageBoxButtons.YesNo) != DialogResult.Yes)
+            if (MBoxYN("사용자 컴퓨터 " + targets.Count + "대의 \"" + dir + "\" 폴더를 비우시겠습니까?") == false)
                 return;
             SVR.Send(targets, "FILE_CLEAR", dir);
         }
@@ -158,7 +158,7 @@ namespace Admin
 
         private void Menu_file_clearadmdoc_Click(object sender, EventArgs e)
         {
-            if (MessageBox.Show(this, "관리자 컴퓨터의 \"받은파일\" 폴더를 비우시겠습니까?\n수집한 파일이 모두 삭제됩니다.", MBOXCAPTION, MessageBoxButtons.YesNo) != DialogResult.Yes)
+            if (MBoxYN("관리자 컴퓨터의 \"받은파일\" 폴더를 비우시겠습니까?\n수집한 파일이 모두 삭제됩니다.") == false)
                 return;
             DirectoryInfo di = new DirectoryInfo(SharedPath(RECVDIR));
             try
@@ -170,7 +170,7 @@ namespace Admin
             }
             catch
             {
-                MessageBox.Show(this, "지우지 못한 파일이 있습니다 !", MBOXCAPTION);
+                MBox("지우지 못한 파일이 있습니다 !");
             }
             SharedFolderTreeView("");
         }
@@ -212,12 +212,12 @@ namespace Admin
             TreeNode node = treeView1.SelectedNode;
             if (node == null)
             {
-                MessageBox.Show(this, "폴더를 선택하십시오 !", MBOXCAPTION);
+                MBox("폴더를 선택하십시오 !");
                 return null;
             }
             if (fixedok == false && node.Level < 2)
             {
-                MessageBox.Show(this, "공유폴더와 \"보낼파일\", \"받은파일\" 폴더는 바꿀 수 없습니다 !", MBOXCAPTION);
+                MBox("공유폴더와 \"보낼파일\", \"받은파일\" 폴더는 바꿀 수 없습니다 !");
                 return null;
             }
             return (string)node.Tag;
@@ -228,7 +228,7 @@ namespace Admin
             string name = txtFolderName.Text.Trim();
             if (name.Length == 0)
             {
-                MessageBox.Show(this, "폴더 이름을 입력하십시오 !", MBOXCAPTION);
+                MBox("폴더 이름을 입력하십시오 !");
                 txtFolderName.Focus();
             }
             return name;
@@ -242,7 +242,7 @@ namespace Admin
             string path = Path.Combine(dir, name);
             if (Directory.Exists(path) == true)
             {
-                MessageBox.Show(this, "이미 있는 폴더입니다 !", MBOXCAPTION);
+                MBox("이미 있는 폴더입니다 !");
                 return;
             }
             try
@@ -251,7 +251,7 @@ namespace Admin
             }
             catch
             {
-                MessageBox.Show(this, "폴더를 만들 수 없습니다 !", MBOXCAPTION);
+                MBox("폴더를 만들 수 없습니다 !");
                 return;
             }
             SharedFolderTreeView(path);
@@ -269,7 +269,7 @@ namespace Admin
             }
             catch
             {
-                MessageBox.Show(this, "폴더 이름을 바꿀 수 없습니다 !", MBOXCAPTION);
+                MBox("폴더 이름을 바꿀 수 없습니다 !");
                 return;
             }
             SharedFolderTreeView(path);
@@ -280,7 +280,7 @@ namespace Admin
             string dir = SelectedFolder(false);
             if (dir == null)
                 return;
-            if (MessageBox.Show(this, Path.GetFileName(dir) + " 폴더와 그 안의 파일을 모두 삭제하시겠습니까?", MBOXCAPTION, MessageBoxButtons.YesNo) != DialogResult.Yes)
+            if (MBoxYN(Path.GetFileName(dir) + " 폴더와 그 안의 파일을 모두 삭제하시겠습니까?") == false)
                 return;
             try
             {
@@ -288,7 +288,7 @@ namespace Admin
             }
             catch
             {
-                MessageBox.Show(this, "폴더를 삭제할 수 없습니다 !", MBOXCAPTION);
+                MBox("폴더를 삭제할 수 없습니다 !");
             }
             SharedFolderTreeView("");
         }

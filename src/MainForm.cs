@@ -45,6 +45,16 @@ namespace Admin
         private const int HOTKEY_ID = 1000;
         private const int ADV_DATA_BUDGET = 31;
 
+        public void MBox(string text)
+        {
+            MessageBox.Show(this, text, MBOXCAPTION);
+        }
+
+        public bool MBoxYN(string text)
+        {
+            return (MessageBox.Show(this, text, MBOXCAPTION, MessageBoxButtons.YesNo) == DialogResult.Yes);
+        }
+
         public static MainForm O;
         public static ClientList CLL = new ClientList();
         public static ClassroomServer SVR = new ClassroomServer();
