@@ -15,6 +15,7 @@ namespace Admin
         /// </summary>
         private async System.Threading.Tasks.Task StartMain()
         {
+            Microsoft.Win32.SystemEvents.PowerModeChanged += OnPowerModeChanged;
         }
     }
 }
