@@ -59,11 +59,6 @@ namespace Admin
         /// </summary>
         private ScreenSelectionResult TSCR = null;
 
-        public void MBox(string text)
-        {
-            MessageBox.Show(this, text, MBOXCAPTION);
-        }
-
         /// <summary>
         /// The PCs a command goes to: those selected in LV_CLIENT_B, else every visible connected PC.
         /// </summary>

@@ -10,18 +10,6 @@ namespace Admin.Tests
 {
     public class CommandsTests : TestEnv
     {
-        private readonly string LOG;
-
-        public CommandsTests()
-        {
-            string pcs = Path.Combine(DATA, "pcs.txt");
-            File.WriteAllLines(pcs, new[] { "pc01 00-1A-2B-3C-4D-01 127.0.0.1", "pc02 00-1A-2B-3C-4D-02 127.0.0.1", "pc03 00-1A-2B-3C-4D-03 127.0.0.1" });
-            ClassroomServer.PCLISTPATH = pcs;
-            LOG = ClassroomServer.LOGPATH = Path.Combine(DATA, "svr.log");
-            MainForm.SVR = new ClassroomServer();
-            MainForm.CLL = new ClientList();
-        }
-
         /// <summary>
         /// The window with the manager started through its menu and, with select, pc01 and pc02
         /// selected.
@@ -29,7 +17,7 @@ namespace Admin.Tests
         private MainForm Started(bool select = true)
         {
             MainForm f = new MainForm();
-            f.Show();
+            Ui.Open(f);
             Ui.Call(f, "Menu_server_run_Click", null, EventArgs.Empty);
             ListView lv = Ui.Field<ListView>(f, "LV_CLIENT_B");
             Assert.True(Ui.Until(() => lv.Items.Count == 3));
