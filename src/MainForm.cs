@@ -379,7 +379,7 @@ namespace Admin
             _worker.ProgressChanged += Worker_ProgressChanged;
             _worker.RunWorkerCompleted += Worker_RunWorkerCompleted;
         }
-        private async void Worker_DoWork(object sender, DoWorkEventArgs e)
+        private void Worker_DoWork(object sender, DoWorkEventArgs e)
         {
             for (int i = 1; i <= 200; i += 10)
             {
@@ -392,7 +392,7 @@ namespace Admin
                     _worker.ReportProgress(100);
                 }
 
-                await Task.Delay(100);
+                Thread.Sleep(100);
             }
 
         }

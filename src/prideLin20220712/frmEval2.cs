@@ -1401,7 +1401,7 @@ namespace prideLin20220712
         /// Reports i for 1, 11, … 91 and then 100 for i from 101 to 191, with 100 ms pauses: twenty
         /// steps in all, which drive the progress form up to full.
         /// </summary>
-        private async void Worker_DoWork(object sender, DoWorkEventArgs e)
+        private void Worker_DoWork(object sender, DoWorkEventArgs e)
         {
             for (int i = 1; i <= 200; i += 10)
             {
@@ -1413,7 +1413,7 @@ namespace prideLin20220712
                 {
                     this._worker.ReportProgress(100);
                 }
-                await Task.Delay(100);
+                System.Threading.Thread.Sleep(100);
             }
         }
 
@@ -2136,7 +2136,7 @@ namespace prideLin20220712
             tableLayoutPanel14.BackColor = System.Drawing.Color.White;
             tableLayoutPanel14.ColumnCount = 2;
             tableLayoutPanel14.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 99.99999F));
-            tableLayoutPanel14.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, -2F));
+            tableLayoutPanel14.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 25F));
             tableLayoutPanel14.Controls.Add(label5, 1, 0);
             tableLayoutPanel14.Controls.Add(txtrecord, 0, 0);
             tableLayoutPanel14.Dock = System.Windows.Forms.DockStyle.Fill;
