@@ -348,7 +348,7 @@ namespace prideLin20220712
                 foreach (string str3 in files)
                 {
                     bool flag = false;
-                    string name = str3.ToString().Substring(str3.ToString().LastIndexOf(@"\") + 1).Trim();
+                    string name = Path.GetFileName(str3).Trim();
                     // The sidecar is reloaded for every file so that entries appended in earlier
                     // passes of this loop are seen and not added twice.
                     XDocument document = XDocument.Load(path);
@@ -405,7 +405,7 @@ namespace prideLin20220712
                     string[] strArray2 = Directory.GetFiles(str2);
                     foreach (string str5 in strArray2)
                     {
-                        string str6 = str5.ToString().Substring(str5.ToString().LastIndexOf(@"\") + 1).Trim();
+                        string str6 = Path.GetFileName(str5).Trim();
                         if (list4[k].Element("filename").Value.ToString() == str6)
                         {
                             flag2 = true;
@@ -438,7 +438,7 @@ namespace prideLin20220712
                 foreach (string str7 in strArray)
                 {
                     bool flag3 = false;
-                    string str8 = str7.ToString().Substring(str7.ToString().LastIndexOf(@"\") + 1).Trim();
+                    string str8 = Path.GetFileName(str7).Trim();
                     // Every other file, whatever its extension, gets an entry, because the filter
                     // here is only on the exact name eval.xml.
                     if (str8 != "eval.xml")
@@ -1360,7 +1360,7 @@ namespace prideLin20220712
         /// </summary>
         private void listView1_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            if (this.comboswlist.SelectedValue.ToString() == "")
+            if (Convert.ToString(this.comboswlist.SelectedValue) == "")
             {
                 MessageBox.Show("해당 파일을 열 수 있는 프로그램을 먼저 선택해주세요", Program.programName);
             }
@@ -1372,7 +1372,7 @@ namespace prideLin20220712
                 this.EDITTITLENAME = this.listView1.Items[index].SubItems[1].Text;
                 this.lbllocation.Text = this.DelFolder.Substring(this.DelFolder.LastIndexOf(@"\") + 1) + ">" + this.EDITTITLENAME;
                 this.DelFile = this.mDir + @"\" + this.DelFolder + @"\" + this.EDITTITLENAME;
-                this.conExe = this.comboswlist.SelectedValue.ToString();
+                this.conExe = Convert.ToString(this.comboswlist.SelectedValue);
                 this.xml_call(this.DelFolder);
                 if (this.preExe == "pythonw.exe")
                 {
@@ -1443,7 +1443,7 @@ namespace prideLin20220712
                 this.EDITTITLENAME = this.listView1.Items[index].SubItems[1].Text;
                 this.lbllocation.Text = this.DelFolder.Substring(this.DelFolder.LastIndexOf(@"\") + 1) + ">" + this.EDITTITLENAME;
                 this.DelFile = this.mDir + @"\" + this.DelFolder + @"\" + this.EDITTITLENAME;
-                this.conExe = this.comboswlist.SelectedValue.ToString();
+                this.conExe = Convert.ToString(this.comboswlist.SelectedValue);
                 this.xml_call(this.DelFolder);
             }
         }
