@@ -348,7 +348,7 @@ namespace prideLin20220712
                 foreach (string str3 in files)
                 {
                     bool flag = false;
-                    string name = str3.ToString().Substring(str3.ToString().LastIndexOf(@"\") + 1).Trim();
+                    string name = Path.GetFileName(str3).Trim();
                     // The sidecar is reloaded for every file so that entries appended in earlier
                     // passes of this loop are seen and not added twice.
                     XDocument document = XDocument.Load(path);
@@ -405,7 +405,7 @@ namespace prideLin20220712
                     string[] strArray2 = Directory.GetFiles(str2);
                     foreach (string str5 in strArray2)
                     {
-                        string str6 = str5.ToString().Substring(str5.ToString().LastIndexOf(@"\") + 1).Trim();
+                        string str6 = Path.GetFileName(str5).Trim();
                         if (list4[k].Element("filename").Value.ToString() == str6)
                         {
                             flag2 = true;
@@ -438,7 +438,7 @@ namespace prideLin20220712
                 foreach (string str7 in strArray)
                 {
                     bool flag3 = false;
-                    string str8 = str7.ToString().Substring(str7.ToString().LastIndexOf(@"\") + 1).Trim();
+                    string str8 = Path.GetFileName(str7).Trim();
                     // Every other file, whatever its extension, gets an entry, because the filter
                     // here is only on the exact name eval.xml.
                     if (str8 != "eval.xml")
@@ -1360,7 +1360,7 @@ namespace prideLin20220712
         /// </summary>
         private void listView1_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            if (this.comboswlist.SelectedValue.ToString() == "")
+            if (Convert.ToString(this.comboswlist.SelectedValue) == "")
             {
                 MessageBox.Show("해당 파일을 열 수 있는 프로그램을 먼저 선택해주세요", Program.programName);
             }
@@ -1372,7 +1372,7 @@ namespace prideLin20220712
                 this.EDITTITLENAME = this.listView1.Items[index].SubItems[1].Text;
                 this.lbllocation.Text = this.DelFolder.Substring(this.DelFolder.LastIndexOf(@"\") + 1) + ">" + this.EDITTITLENAME;
                 this.DelFile = this.mDir + @"\" + this.DelFolder + @"\" + this.EDITTITLENAME;
-                this.conExe = this.comboswlist.SelectedValue.ToString();
+                this.conExe = Convert.ToString(this.comboswlist.SelectedValue);
                 this.xml_call(this.DelFolder);
                 if (this.preExe == "pythonw.exe")
                 {
@@ -1401,7 +1401,7 @@ namespace prideLin20220712
         /// Reports i for 1, 11, … 91 and then 100 for i from 101 to 191, with 100 ms pauses: twenty
         /// steps in all, which drive the progress form up to full.
         /// </summary>
-        private async void Worker_DoWork(object sender, DoWorkEventArgs e)
+        private void Worker_DoWork(object sender, DoWorkEventArgs e)
         {
             for (int i = 1; i <= 200; i += 10)
             {
@@ -1413,7 +1413,7 @@ namespace prideLin20220712
                 {
                     this._worker.ReportProgress(100);
                 }
-                await Task.Delay(100);
+                System.Threading.Thread.Sleep(100);
             }
         }
 
@@ -1443,7 +1443,7 @@ namespace prideLin20220712
                 this.EDITTITLENAME = this.listView1.Items[index].SubItems[1].Text;
                 this.lbllocation.Text = this.DelFolder.Substring(this.DelFolder.LastIndexOf(@"\") + 1) + ">" + this.EDITTITLENAME;
                 this.DelFile = this.mDir + @"\" + this.DelFolder + @"\" + this.EDITTITLENAME;
-                this.conExe = this.comboswlist.SelectedValue.ToString();
+                this.conExe = Convert.ToString(this.comboswlist.SelectedValue);
                 this.xml_call(this.DelFolder);
             }
         }
@@ -2136,7 +2136,7 @@ namespace prideLin20220712
             tableLayoutPanel14.BackColor = System.Drawing.Color.White;
             tableLayoutPanel14.ColumnCount = 2;
             tableLayoutPanel14.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 99.99999F));
-            tableLayoutPanel14.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, -2F));
+            tableLayoutPanel14.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 25F));
             tableLayoutPanel14.Controls.Add(label5, 1, 0);
             tableLayoutPanel14.Controls.Add(txtrecord, 0, 0);
             tableLayoutPanel14.Dock = System.Windows.Forms.DockStyle.Fill;
