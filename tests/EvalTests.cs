@@ -63,7 +63,7 @@ namespace Admin.Tests
             {
                 using (MainForm f = new MainForm())
                 {
-                    f.Show();
+                    Ui.Open(f);
                     frmEval2 ev = Open(f);
                     Assert.Equal(new[] { "07-홍길동@x_hw1.py", "12-김철수@y_hw1.py" }, List(ev).Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).OrderBy(n => n));
 
@@ -104,7 +104,7 @@ namespace Admin.Tests
                 using (MainForm f = new MainForm())
                 using (Dialogs d = new Dialogs(x => DialogResult.Yes))
                 {
-                    f.Show();
+                    Ui.Open(f);
                     frmEval2 ev = Open(f);
                     ClickFile(ev, "12-김철수@y_hw1.py");
                     Ui.Call(ev, "btnDel_Click", null, EventArgs.Empty);
@@ -130,7 +130,7 @@ namespace Admin.Tests
             {
                 using (MainForm f = new MainForm())
                 {
-                    f.Show();
+                    Ui.Open(f);
                     frmEval2 ev = Open(f);
                     Ui.Call(ev, "BTN_EXCEL_Click", null, EventArgs.Empty);
                     f.Close();
@@ -147,7 +147,7 @@ namespace Admin.Tests
             {
                 using (MainForm f = new MainForm())
                 {
-                    f.Show();
+                    Ui.Open(f);
                     frmEval2 ev = Open(f);
                     Ui.Call(ev, "listView1_ColumnClick", null, new ColumnClickEventArgs(0));
                     Assert.Equal(new[] { "9", "10", "100" }, List(ev).Items.Cast<ListViewItem>().Select(i => i.Text));
@@ -167,7 +167,7 @@ namespace Admin.Tests
                 using (MainForm f = new MainForm())
                 using (Dialogs d = new Dialogs())
                 {
-                    f.Show();
+                    Ui.Open(f);
                     frmEval2 ev = Open(f);
                     List(ev).Items[0].Selected = true;
                     Ui.Call(ev, "listView1_MouseDoubleClick", null, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));

@@ -18,7 +18,7 @@ namespace Admin.Tests
             {
                 using (MainForm f = new MainForm())
                 {
-                    f.Show();
+                    Ui.Open(f);
                     Ui.Pump();
                     Func<string, bool> shown = name => Ui.Field<Control>(f, name).Visible;
                     SplitContainer main = Ui.Field<SplitContainer>(f, "splitContainer3");
@@ -70,7 +70,7 @@ namespace Admin.Tests
             {
                 using (MainForm f = new MainForm())
                 {
-                    f.Show();
+                    Ui.Open(f);
                     var before = Application.OpenForms.OfType<WinFormsApp17.NotificationForm>().ToList();
                     Ui.Call(f, "PIC_WWW_Click", null, EventArgs.Empty);
                     Ui.Call(f, "button7_Click", null, EventArgs.Empty);
@@ -90,7 +90,7 @@ namespace Admin.Tests
             {
                 using (MainForm f = new MainForm())
                 {
-                    f.Show();
+                    Ui.Open(f);
                     ToolStripMenuItem rc = Ui.Field<ToolStripMenuItem>(f, "menu_rc_control");
                     Ui.Call(f, "Menu_MenuActivate", null, EventArgs.Empty);
                     Assert.False(rc.Enabled);
