@@ -15,6 +15,7 @@ namespace Admin
         /// </summary>
         private async System.Threading.Tasks.Task StartMain()
         {
+            ClientListStart();
         }
     }
 }
