@@ -52,9 +52,9 @@ namespace Admin
         public string reinstall_ok = "";
 
         // FTP 서버 정보
-        private string ftpServer = "ftp://licenses.example:999";
-        private string ftpUser = "license-user";
-        private string ftpPassword = "<FTP_PASSWORD>";
+        private string ftpServer = LicenseService.FtpServer;
+        private string ftpUser = LicenseService.FtpUser;
+        private string ftpPassword = LicenseService.FtpPassword;
 
         public String BS_SN = "";
         String txtsite = "";
@@ -96,7 +96,9 @@ namespace Admin
 
         private void LicenceForm_Load(object sender, EventArgs e)
         {
-            int dpiScale = this.DeviceDpi; // 현재 화면 DPI
+            int dpiScale = 96;
+            try { dpiScale = ReadDeviceDpi(); } // 현재 화면 DPI
+            catch (MissingMethodException) { } // Mono 에는 Control.DeviceDpi 가 없다
             float baseDpi = 96f;           // 기준 DPI (일반적으로 100% 스케일)
 
             // 메인 폼 폰트 설정
@@ -140,6 +142,9 @@ namespace Admin
             this.CenterToParent();
             CB_SITE.SelectedIndex = 0;
         }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private int ReadDeviceDpi() => DeviceDpi;
 
         private void PNL_BACK_SizeChanged(object sender, EventArgs e)
         {
@@ -389,7 +394,7 @@ namespace Admin
             }
             catch (WebException ex)
             {
-                if (ex.ToString().Contains("550"))
+                if (ex.Message.Contains("550"))
                 {
                     message = "라이선스가 잘못되었습니다. 확인 후 다시 입력해 주세요.";
                     return false;
@@ -508,7 +513,7 @@ namespace Admin
                 }
                 catch (WebException ex)
                 {
-                    if (ex.ToString().Contains("550")) // 파일이 없으면 새로 생성
+                    if (ex.Message.Contains("550")) // 파일이 없으면 새로 생성
                     {
                         xmlDoc.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><License></License>");
                     }
@@ -734,7 +739,7 @@ namespace Admin
             catch (WebException ex)
             {
                 // 이미 있으면 550인 경우가 많으니 무시
-                if (!ex.ToString().Contains("550"))
+                if (!ex.Message.Contains("550"))
                     throw;
             }
         }

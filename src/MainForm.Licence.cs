@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using prideLin;
+using WinFormsApp17;
 
 namespace Admin
 {
@@ -8,10 +10,19 @@ namespace Admin
     {
         private void Menu_site_reg_Click(object sender, EventArgs e)
         {
+            using (LicenceForm f = new LicenceForm())
+                f.ShowDialog(this);
         }
 
         private async void MainForm_Load(object sender, EventArgs e)
         {
+            LicenseService.Init(notify: (msg, pt) => NotificationForm.ShowNotification(msg, pt),
+                                showLicenseDialog: owner =>
+                                {
+                                    using (LicenceForm f = new LicenceForm())
+                                        return f.ShowDialog(owner);
+                                });
+            await LicenseService.CheckAndEnforceAsync(this, Location);
             await StartMain();
         }
     }

@@ -11,7 +11,7 @@ namespace Admin.Tests
         {
             Ui.Run(() =>
             {
-                using (MainForm f = new MainForm())
+                using (MainForm f = Ui.Behind())
                 {
                     f.Show();
                     Ui.Pump();

@@ -87,6 +87,17 @@ namespace Admin.Tests
         }
 
         /// <summary>
+        /// A new main window for tests, which begin behind the licence gate: its Load handler (the
+        /// licence check, then StartMain) is taken off, so Show() runs no check and opens no LicenceForm.
+        /// </summary>
+        public static MainForm Behind()
+        {
+            MainForm f = new MainForm();
+            f.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, "MainForm_Load");
+            return f;
+        }
+
+        /// <summary>
         /// Calls a (private) method of target, the way the designer's wiring would.
         /// </summary>
         public static object Call(object target, string method, params object[] args)

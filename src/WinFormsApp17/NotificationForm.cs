@@ -36,7 +36,8 @@ namespace WinFormsApp17
 
             TMR_CLOSE = new Timer();
             TMR_CLOSE.Interval = SHOWMS;
-            TMR_CLOSE.Tick += (s, e) => { TMR_CLOSE.Stop(); Close(); };
+            // Close() 는 Mono 에서 모달 창(라이선스 등록 등)이 떠 있는 동안 무시되므로 Dispose() 로 닫는다
+            TMR_CLOSE.Tick += (s, e) => { TMR_CLOSE.Stop(); Dispose(); };
         }
 
         protected override void OnShown(EventArgs e)

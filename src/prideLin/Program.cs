@@ -2,6 +2,7 @@
  * The program's start: reads the exe's settings, then creates the main window and runs it.
  */
 using System;
+using System.Configuration;
 using System.Windows.Forms;
 
 namespace prideLin
@@ -22,6 +23,13 @@ namespace prideLin
         [STAThread]
         static void Main(string[] args)
         {
+            // 프로그램 설정 (Admin.exe.config 의 appSettings)
+            LicenseService.FtpServer = ConfigurationManager.AppSettings["LicenseFtpServer"] ?? LicenseService.FtpServer;
+            Share.mainWeb = ConfigurationManager.AppSettings["mainWeb"] ?? Share.mainWeb;
+            // 콘텐츠 파일을 열어 시작한 경우 그 경로
+            if (args.Length > 0)
+                Share.file_args = args[0];
+
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new Admin.MainForm());
