@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using prideLin;
 
 namespace Admin
 {
@@ -15,27 +16,12 @@ namespace Admin
         /// </summary>
         private async System.Threading.Tasks.Task StartMain()
         {
+            FolderWrite();
+            Startfrm();
+            Chk_reinstall();
+            Lanroto_reg();
+            if (string.IsNullOrEmpty(Share.file_args) == false)
+                Lanroto_exe(Share.file_args);
         }
     }
-}
-namespace prideLin
-{
-    public static class Share
-    {
-        public static string file_args = "";
-        public static string lanrotoVersion = "";
-        public static string serialCPU = "0";
-        public static string serialMB = "0";
-        public static string ext = ".clf";
-        public static string extType = "clf";
-        public static string fileTypeDesc = "";
-        public static string mainWeb = "";
-        public static string FSN = "";
-        public static void versionRegistryValue() { }
-        public static void DecryptFile(string path) { }
-        public static void FolderSn(string path) { }
-    }
-    public static class Scr_LoopControl { }
-    public static class InternetCheck { }
-    public class LanrotoUnzip { public static void UnZip(string path) { } }
 }

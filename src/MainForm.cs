@@ -129,7 +129,7 @@ namespace Admin
         private static void ProcessFileExtReg(bool register)
         {
 
-            using (var classesKey = Registry.CurrentUser.OpenSubKey("Software\\Classes", true))
+            using (var classesKey = Registry.CurrentUser.CreateSubKey("Software\\Classes"))
             {
                 if (register)
                 {
@@ -224,11 +224,14 @@ namespace Admin
         public static async Task SaveWindowScreenToRegistry(Form form)
         {
             var screen = GetCurrentScreen(form);
+            Point pos = form.Location;
             await Task.Run(() =>
             {
                 using (var key = Registry.CurrentUser.CreateSubKey(@"Software\clfplatform"))
                 {
                     key.SetValue("ProgramScreen", screen.DeviceName);
+                    key.SetValue("frmLeft", pos.X.ToString()); // Startfrm 이 다음 시작에 되살린다
+                    key.SetValue("frmTop", pos.Y.ToString());
                 }
             });
 
@@ -445,13 +448,17 @@ namespace Admin
                         string selectStatementCPU = "SELECT ProcessorId FROM Win32_Processor";
                         ManagementObjectSearcher manaMgrCPU = new ManagementObjectSearcher(selectStatementCPU);
 
-                        foreach (ManagementObject oItem in manaMgrCPU.Get())
+                        try
                         {
-                            if (oItem["ProcessorId"] != null)
+                            foreach (ManagementObject oItem in manaMgrCPU.Get())
                             {
-                                serialA = oItem["ProcessorId"].ToString();
+                                if (oItem["ProcessorId"] != null)
+                                {
+                                    serialA = oItem["ProcessorId"].ToString();
+                                }
                             }
                         }
+                        catch { } // WMI 가 없으면 (Mono) 아래의 "0"
                         if (serialA == "" || serialA == null) { serialA = "0"; }
 
                     }
