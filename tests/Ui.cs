@@ -190,7 +190,19 @@ namespace Admin.Tests
             DATA = Path.Combine(Path.GetTempPath(), "admin-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DATA);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DATA);
-            Registry.CurrentUser.DeleteSubKeyTree(@"Software\clfplatform", false);
+            // Mono saves its registry keys from a timer: a save may land while the tree goes.
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    Registry.CurrentUser.DeleteSubKeyTree(@"Software\clfplatform", false);
+                    break;
+                }
+                catch (IOException) when (i < 20)
+                {
+                    Thread.Sleep(50);
+                }
+            }
             string shared = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), prideLin.Program.programName + " 공유폴더");
             if (Directory.Exists(shared))
                 Directory.Delete(shared, true);
