@@ -438,6 +438,11 @@ namespace Admin
             return string.Empty;
         }
 
+        /// <summary>
+        /// 제작 콘텐츠 저장소: the content folders that Chk_reinstall gives a pass file.
+        /// </summary>
+        public static string CONTENTSTORE = @"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소";
+
         private static async void Chk_reinstall()
         {
 
@@ -525,7 +530,7 @@ namespace Admin
 
                 long sn = Int64.Parse(serial) + Int64.Parse(specialID);
 
-                DirectoryInfo di = new DirectoryInfo(@"C:\\Program Files (x86)\\CloudPlatForm\\나의 콘텐츠\\제작 콘텐츠 저장소");
+                DirectoryInfo di = new DirectoryInfo(CONTENTSTORE);
 
                 if (di.Exists)
                 {
@@ -533,11 +538,11 @@ namespace Admin
                     foreach (DirectoryInfo item in di_folders)
                     {
                         DirectoryInfo path = new DirectoryInfo(item.FullName);
-                        if (File.Exists(path + "\\cloudplatform.xml"))
+                        if (File.Exists(Path.Combine(path.FullName, "cloudplatform.xml")))
                         {
                             Encoding utf8 = Encoding.UTF8;
 
-                            string directoryName = item.FullName.Substring(item.FullName.LastIndexOf('\\') + 1);
+                            string directoryName = item.Name;
                             byte[] byteResult = utf8.GetBytes(directoryName);
                             int byteResultSum = 0;
 
@@ -547,10 +552,10 @@ namespace Admin
                             }
                             long encNum = sn * byteResultSum;
 
-                            FileStream fs1 = File.Create(item.FullName + "\\" + "pass");
+                            FileStream fs1 = File.Create(Path.Combine(item.FullName, "pass"));
                             fs1.Close();
 
-                            FileStream fs2 = File.OpenWrite(item.FullName + "\\" + "pass");
+                            FileStream fs2 = File.OpenWrite(Path.Combine(item.FullName, "pass"));
                             TextWriter tw = new StreamWriter(fs2);
                             tw.Write(encNum);
                             tw.Write(Environment.NewLine);

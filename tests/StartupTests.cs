@@ -16,6 +16,7 @@ namespace Admin.Tests
         public override void Dispose()
         {
             Share.file_args = "";
+            MainForm.CONTENTSTORE = @"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소";
             base.Dispose();
         }
 
@@ -73,6 +74,31 @@ namespace Admin.Tests
             Assert.Equal("0", File.ReadAllText(Path.Combine(store, "수학", "sfile")));
             Assert.True(File.Exists(Path.Combine(store, "수학", "cloudplatform.xml")));
             Assert.Equal("0011", Share.FSN);
+        }
+
+        [Fact]
+        public void ReinstallWritesEachContentFolderItsPassNumberForTheSerial()
+        {
+            MainForm.CONTENTSTORE = Path.Combine(DATA, "store");
+            string folder = Path.Combine(MainForm.CONTENTSTORE, "0001-수학");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "cloudplatform.xml"), "<x/>");
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\clfplatform"))
+            {
+                key.SetValue("clfpublickey", "reinstall");
+                key.SetValue("clfversion", "1");
+            }
+            Ui.Run(() =>
+            {
+                using (MainForm f = new MainForm())
+                    Ui.Call(f, "Chk_reinstall");
+            });
+
+            // No CPU id here (no WMI): the serial is "0", whose ASCII 48 gives the digit 8.
+            long sum = 0;
+            foreach (byte b in System.Text.Encoding.UTF8.GetBytes("0001-수학"))
+                sum += b;
+            Assert.Equal((8 + 20021202181015L) * sum + Environment.NewLine + "1", File.ReadAllText(Path.Combine(folder, "pass")));
         }
 
         [Fact]
