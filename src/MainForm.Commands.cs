@@ -64,9 +64,8 @@ namespace Admin
         /// </summary>
         private List<ClientInfo> ActionTargets()
         {
-            if (LV_CLIENT_B.SelectedItems.Count > 0)
-                return LV_CLIENT_B.SelectedItems.Cast<ListViewItem>().Select(item => (ClientInfo)item.Tag).ToList();
-            return CLL.ITEMS.Where(ci => ci.VISIBLE == true).ToList();
+            List<ClientInfo> list = ClientSelectedItems();
+            return list.Count > 0 ? list : CLL.ITEMS.Where(ci => ci.VISIBLE == true).ToList();
         }
 
         private Task actionProcess(AcionCmds cmd, object arg)

@@ -41,22 +41,11 @@ namespace Admin
         }
 
         /// <summary>
-        /// The selected PCs of the client list, else every visible connected PC.
-        /// </summary>
-        private List<ClientInfo> FileTargets()
-        {
-            List<ClientInfo> list = LV_CLIENT_B.SelectedItems.Cast<ListViewItem>().Select(i => (ClientInfo)i.Tag).ToList();
-            if (list.Count == 0)
-                list = CLL.ITEMS.Where(c => c.VISIBLE == true).ToList();
-            return list;
-        }
-
-        /// <summary>
         /// Opens the transfer screen for the files (send) or for collecting (files == null).
         /// </summary>
         private void FileTransfer(IEnumerable<string> files)
         {
-            List<ClientInfo> targets = FileTargets();
+            List<ClientInfo> targets = ActionTargets();
             if (targets.Count == 0)
             {
                 NotificationForm.ShowNotification("연결된 사용자 컴퓨터가 없습니다.", Location);
@@ -130,7 +119,7 @@ namespace Admin
         /// </summary>
         private void ClearClientDir(string dir)
         {
-            List<ClientInfo> targets = FileTargets();
+            List<ClientInfo> targets = ActionTargets();
             if (targets.Count == 0)
             {
                 NotificationForm.ShowNotification("연결된 사용자 컴퓨터가 없습니다.", Location);
