@@ -417,19 +417,10 @@ namespace Admin
 
         /// <summary>
         /// The main client view: the PCs' list is shown once PCs are connected (unless the details
-        /// view is up), and the ClientCount label beside "현재연결된" shows how many.
+        /// view is up), and the ClientCount label of the status strip shows how many.
         /// </summary>
         private Task ClientListViewMain()
         {
-            if (ClientCount.Parent == null)
-            {
-                ClientCount.BackColor = System.Drawing.Color.DeepSkyBlue;
-                ClientCount.ForeColor = System.Drawing.Color.White;
-                ClientCount.Dock = DockStyle.Right;
-                ClientCount.Width = 48;
-                ClientCount.Visible = false;
-                LBL_STATE_CON.Controls.Add(ClientCount);
-            }
             ClientCount.Text = CLL.ITEMS.Count.ToString();
             ClientCount.Visible = CLL.ITEMS.Count > 0;
             if (CLL.ITEMS.Count > 0 && splitContainerMainLeft.Visible == false)

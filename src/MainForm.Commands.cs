@@ -169,9 +169,11 @@ namespace Admin
         private async void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             SystemEvents.PowerModeChanged -= OnPowerModeChanged;
+            // 창이 닫히기 전에 위치를 읽어 둔다
+            Task saved = SaveWindowScreenToRegistry(this);
             await StopAll(true);
             await StopFtpServers();
-            await SaveWindowScreenToRegistry(this);
+            await saved;
         }
 
         private void TMR_STATE_Tick(object sender, EventArgs e)
