@@ -99,18 +99,16 @@ namespace Admin
 
         /// <summary>
         /// The secondary IP addresses added to the network adapters for the classroom's subnets. This
-        /// program adds none: after a resume there is nothing to remove or restore, and each step says so.
+        /// program adds none: after a resume there is nothing to remove or restore.
         /// </summary>
         private static class NetSecondaryIpManager
         {
             public static void RecoverFromAddedByLanrotoAll(Action<string> log)
             {
-                log("보조 IP: 추가한 주소 없음");
             }
 
             public static void EnsureOtherRecordedSubnetsForCurrentSsidAsync(Action<string> log)
             {
-                log("보조 IP: 기록된 서브넷 없음");
             }
         }
 
@@ -124,9 +122,8 @@ namespace Admin
 
         private async void Menu_server_stop_Click(object sender, EventArgs e)
         {
-            await StopAll(true);
+            await Server_stop_Suspend();
             await StopFtpServers();
-            NotificationForm.ShowNotification("사용자 접속 대기를 중지합니다.", Location);
         }
 
         private void button5_Click(object sender, EventArgs e)
@@ -367,17 +364,15 @@ namespace Admin
             if (e.Button != MouseButtons.Right || LV_CLIENT_B.GetItemAt(e.X, e.Y) == null)
                 return;
 
-            if (contextMenuStrip1.Items.Count == 0)
-            {
-                contextMenuStrip1.Items.Add(menu_rc_control.Text, null, Menu_rc_control_Click);
-                contextMenuStrip1.Items.Add(menu_scr_disable.Text, null, Menu_scr_disable_Click);
-                contextMenuStrip1.Items.Add(menu_scr_enable.Text, null, Menu_scr_enable_Click);
-                contextMenuStrip1.Items.Add("인터넷 차단", null, BTN_INET_LOCK_Click);
-                contextMenuStrip1.Items.Add("인터넷 허용", null, BTN_INET_UNLOCK_Click);
-                contextMenuStrip1.Items.Add(menu_client_logoff.Text, null, Menu_client_logoff_Click);
-                contextMenuStrip1.Items.Add("다시 시작", null, BTN_RES_Click);
-                contextMenuStrip1.Items.Add(menu_power_off.Text, null, Menu_power_off_Click);
-            }
+            contextMenuStrip1.Items.Clear();
+            contextMenuStrip1.Items.Add(menu_rc_control.Text, null, Menu_rc_control_Click);
+            contextMenuStrip1.Items.Add(menu_scr_disable.Text, null, Menu_scr_disable_Click);
+            contextMenuStrip1.Items.Add(menu_scr_enable.Text, null, Menu_scr_enable_Click);
+            contextMenuStrip1.Items.Add("인터넷 차단", null, BTN_INET_LOCK_Click);
+            contextMenuStrip1.Items.Add("인터넷 허용", null, BTN_INET_UNLOCK_Click);
+            contextMenuStrip1.Items.Add(menu_client_logoff.Text, null, Menu_client_logoff_Click);
+            contextMenuStrip1.Items.Add("다시 시작", null, BTN_RES_Click);
+            contextMenuStrip1.Items.Add(menu_power_off.Text, null, Menu_power_off_Click);
             contextMenuStrip1.Show(LV_CLIENT_B, e.Location);
         }
 

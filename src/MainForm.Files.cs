@@ -309,6 +309,9 @@ namespace Admin
             }
             catch (Exception ex)
             {
+                ftpHost = null;
+                ftpServices?.Dispose();
+                ftpServices = null;
                 NotificationForm.ShowNotification("파일 교환 서버를 시작할 수 없습니다.\n" + ex.Message, Location);
             }
         }

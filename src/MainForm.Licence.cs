@@ -22,7 +22,9 @@ namespace Admin
                                     using (LicenceForm f = new LicenceForm())
                                         return f.ShowDialog(owner);
                                 });
+            Enabled = false; // 라이선스 확인이 끝나기 전에는 쓸 수 없다
             await LicenseService.CheckAndEnforceAsync(this, Location);
+            Enabled = true;
             await StartMain();
         }
     }

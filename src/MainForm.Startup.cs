@@ -21,6 +21,7 @@ namespace Admin
             Chk_reinstall();
             Lanroto_reg();
             ClientListStart();
+            SharedFolderTreeView("");
             Microsoft.Win32.SystemEvents.PowerModeChanged += OnPowerModeChanged;
             if (string.IsNullOrEmpty(Share.file_args) == false)
                 Lanroto_exe(Share.file_args);

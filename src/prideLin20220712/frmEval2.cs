@@ -1364,7 +1364,7 @@ namespace prideLin20220712
             {
                 MessageBox.Show("해당 파일을 열 수 있는 프로그램을 먼저 선택해주세요", Program.programName);
             }
-            else if (this.listView1.SelectedItems.Count != 0)
+            else if (this.listView1.SelectedItems.Count != 0 && this._worker.IsBusy == false)
             {
                 int index = this.listView1.SelectedItems[0].Index;
                 // SubItems[1] is the file name column created by SGetxmlList; column 0 is the
@@ -1381,7 +1381,6 @@ namespace prideLin20220712
                 }
                 this._progressForm = new frmProgress();
                 this._progressForm.Show();
-                // RunWorkerAsync throws if the worker is still busy from an earlier launch.
                 this._worker.RunWorkerAsync();
                 this.sampleProgramExec(this.conExe);
             }
