@@ -439,7 +439,8 @@ namespace Admin
         }
 
         /// <summary>
-        /// 제작 콘텐츠 저장소: the content folders that Chk_reinstall gives a pass file.
+        /// 제작 콘텐츠 저장소: where Lanroto_exe takes a content file and whose folders Chk_reinstall gives a pass file
+        /// (setting ContentStore).
         /// </summary>
         public static string CONTENTSTORE = @"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소";
 
@@ -664,7 +665,7 @@ namespace Admin
         private async void Lanroto_exe(string file_path)
         {
 
-            string bytefind1 = file_args.Substring(file_args.LastIndexOf('\\') + 1);
+            string bytefind1 = Path.GetFileName(file_path);
 
             // 파일명에서 "숫자4자리-" 체크
             string pattern = @"^\d{4}-";
@@ -674,7 +675,7 @@ namespace Admin
                 bytefind1 = bytefind1.Substring(bytefind1.IndexOf('-') + 1);
             }
 
-            string fileDestPath = @"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소\" + bytefind1;
+            string fileDestPath = Path.Combine(CONTENTSTORE, bytefind1);
 
             File.Copy(file_path, fileDestPath);
 
@@ -692,20 +693,20 @@ namespace Admin
 
             await Task.Delay(1000);
 
-            FolderSn(@"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소");
-            Directory.Move(@"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소\" + file_args_name_path1, @"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소\" + FSN + "-" + file_args_name_path1);
+            FolderSn(CONTENTSTORE);
+            Directory.Move(Path.Combine(CONTENTSTORE, file_args_name_path1), Path.Combine(CONTENTSTORE, FSN + "-" + file_args_name_path1));
 
             string strMedia = FSN + "-" + file_args_name_path1;
 
-            if (File.Exists(@"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소\" + strMedia + "\\sfile"))
+            if (File.Exists(Path.Combine(CONTENTSTORE, strMedia, "sfile")))
             {
-                string sfile = File.ReadAllText(@"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소\" + strMedia + "\\sfile");
+                string sfile = File.ReadAllText(Path.Combine(CONTENTSTORE, strMedia, "sfile"));
                 if (sfile == "0")
                 {
 
-                    if (File.Exists(@"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소\" + strMedia + "\\pass"))
+                    if (File.Exists(Path.Combine(CONTENTSTORE, strMedia, "pass")))
                     {
-                        File.Delete(@"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소\" + strMedia + "\\pass");
+                        File.Delete(Path.Combine(CONTENTSTORE, strMedia, "pass"));
                     }
 
 
@@ -772,10 +773,10 @@ namespace Admin
 
                         long encNum = sn * byteResultSum;
 
-                        FileStream fs1 = File.Create(@"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소\" + strMedia + "\\pass");
+                        FileStream fs1 = File.Create(Path.Combine(CONTENTSTORE, strMedia, "pass"));
                         fs1.Close();
 
-                        FileStream fs2 = File.OpenWrite(@"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소\" + strMedia + "\\pass");
+                        FileStream fs2 = File.OpenWrite(Path.Combine(CONTENTSTORE, strMedia, "pass"));
                         TextWriter tw = new StreamWriter(fs2);
                         tw.WriteLine(encNum);
                         if (!string.IsNullOrEmpty(lanrotoVersion)) { tw.WriteLine(lanrotoVersion); }
@@ -786,9 +787,9 @@ namespace Admin
 
 
 
-                    if (File.Exists(@"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소\" + strMedia + "\\sfile"))
+                    if (File.Exists(Path.Combine(CONTENTSTORE, strMedia, "sfile")))
                     {
-                        File.Delete(@"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소\" + strMedia + "\\sfile");
+                        File.Delete(Path.Combine(CONTENTSTORE, strMedia, "sfile"));
                     }
 
                     NotificationForm.ShowNotificationFormAtMousePosition("제작 콘텐츠 저장소에 등록을 완료하였습니다.");
@@ -799,7 +800,7 @@ namespace Admin
                 }
                 else
                 {
-                    DirectoryInfo d = new DirectoryInfo(@"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소\" + strMedia);
+                    DirectoryInfo d = new DirectoryInfo(Path.Combine(CONTENTSTORE, strMedia));
 
                     FileInfo[] Files = d.GetFiles();
                     foreach (FileInfo file in Files)
@@ -820,7 +821,7 @@ namespace Admin
             }
             else
             {
-                DirectoryInfo d = new DirectoryInfo(@"C:\Program Files (x86)\CloudPlatForm\나의 콘텐츠\제작 콘텐츠 저장소\" + strMedia);
+                DirectoryInfo d = new DirectoryInfo(Path.Combine(CONTENTSTORE, strMedia));
 
                 FileInfo[] Files = d.GetFiles();
                 foreach (FileInfo file in Files)

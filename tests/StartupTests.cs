@@ -1,8 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -21,26 +21,17 @@ namespace Admin.Tests
         }
 
         [Fact]
-        public void StartMainPreparesFoldersFileTypeReinstallAndOpensTheContentFile()
+        public void StartMainPreparesFoldersFileTypeAndReinstall()
         {
-            string content = Path.Combine(DATA, "수학.clf");
-            MakeContent(content);
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\clfplatform"))
             {
                 key.SetValue("clfpublickey", "reinstall");
                 key.SetValue("clfversion", "1");
             }
-            Share.file_args = content;
-            Keep keep = new Keep();
             Ui.Run(() =>
             {
                 using (MainForm f = new MainForm())
-                {
-                    SynchronizationContext ui = SynchronizationContext.Current;
-                    SynchronizationContext.SetSynchronizationContext(keep);
-                    try { Ui.Call(f, "StartMain"); }
-                    finally { SynchronizationContext.SetSynchronizationContext(ui); }
-                }
+                    Ui.Call(f, "StartMain");
             });
 
             Assert.True(Directory.Exists(Path.Combine(DATA, "CloudPlatForm")));
@@ -51,29 +42,52 @@ namespace Admin.Tests
             }
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\clfplatform"))
                 Assert.Equal("", key.GetValue("clfpublickey"));
-            // Lanroto_exe took the content file to the content store, which Mono can't map here
-            Assert.IsAssignableFrom<IOException>(keep.RAISED);
-            Assert.Contains("제작 콘텐츠 저장소", keep.RAISED.Message);
-            Assert.Contains("수학.clf", keep.RAISED.Message);
         }
 
         [Fact]
-        public void ContentFileUnzipsIntoItsFolderAndTakesTheNextSerial()
+        public void StartWithAContentFileTakesItIntoTheStoreAndEnds()
         {
             string store = Path.Combine(DATA, "store");
-            Directory.CreateDirectory(Path.Combine(store, "0003-국어"));
             Directory.CreateDirectory(Path.Combine(store, "0010-과학"));
+            Directory.CreateDirectory(Path.Combine(store, "0003-국어"));
             Directory.CreateDirectory(Path.Combine(store, "음악"));
-            string content = Path.Combine(store, "수학.clf");
+            string content = Path.Combine(DATA, "0007-수학.clf");
             MakeContent(content);
+            ProcessStartInfo psi = new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Admin.Tests.exe")}\" \"{content}\" \"{store}\"") { UseShellExecute = false, RedirectStandardError = true };
+            using (Process start = Process.Start(psi))
+            {
+                bool ended = start.WaitForExit(60000);
+                if (ended == false)
+                    start.Kill();
+                Assert.True(ended);
+                Assert.True(start.ExitCode == 0, start.StandardError.ReadToEnd());
+            }
 
-            Share.DecryptFile(content);
-            LanrotoUnzip.UnZip(content);
-            Share.FolderSn(store);
+            // The "0007-" of the file's name is dropped, the folder takes the serial after the store's highest.
+            string folder = Path.Combine(store, "0011-수학");
+            Assert.True(File.Exists(Path.Combine(folder, "cloudplatform.xml")));
+            Assert.False(File.Exists(Path.Combine(folder, "sfile")));
+            // No mainboard id here: the serial is "0", whose ASCII 48 gives the digit 8.
+            long sum = 0;
+            foreach (byte b in System.Text.Encoding.UTF8.GetBytes("0011-수학"))
+                sum += b;
+            Assert.Equal((8 + 20021202181015L) * sum + Environment.NewLine, File.ReadAllText(Path.Combine(folder, "pass")));
+        }
 
-            Assert.Equal("0", File.ReadAllText(Path.Combine(store, "수학", "sfile")));
-            Assert.True(File.Exists(Path.Combine(store, "수학", "cloudplatform.xml")));
-            Assert.Equal("0011", Share.FSN);
+        /// <summary>
+        /// The test exe's own start (see StartWithAContentFileTakesItIntoTheStoreAndEnds): the program's start
+        /// behind the licence check, with a content file and a content store, in a process of its own, since
+        /// that job ends the process.
+        /// </summary>
+        [STAThread]
+        private static void Main(string[] args)
+        {
+            Share.file_args = args[0];
+            MainForm.CONTENTSTORE = args[1];
+            MainForm f = new MainForm();
+            Ui.Open(f);
+            Ui.Call(f, "StartMain");
+            Application.Run(f);
         }
 
         [Fact]
@@ -123,20 +137,6 @@ namespace Admin.Tests
                     Assert.Equal(new Point(wa.Right - f.Width, wa.Top), p);
                 }
             });
-        }
-
-        /// <summary>
-        /// Keeps what an async void method throws (Mono's WinForms context drops it).
-        /// </summary>
-        private sealed class Keep : SynchronizationContext
-        {
-            public Exception RAISED;
-
-            public override void Post(SendOrPostCallback d, object state)
-            {
-                try { d(state); }
-                catch (Exception ex) { RAISED = ex; }
-            }
         }
 
         /// <summary>

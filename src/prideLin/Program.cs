@@ -26,6 +26,7 @@ namespace prideLin
             // 프로그램 설정 (Admin.exe.config 의 appSettings)
             LicenseService.FtpServer = ConfigurationManager.AppSettings["LicenseFtpServer"] ?? LicenseService.FtpServer;
             Share.mainWeb = ConfigurationManager.AppSettings["mainWeb"] ?? Share.mainWeb;
+            Admin.MainForm.CONTENTSTORE = ConfigurationManager.AppSettings["ContentStore"] ?? Admin.MainForm.CONTENTSTORE;
             // 콘텐츠 파일을 열어 시작한 경우 그 경로
             if (args.Length > 0)
                 Share.file_args = args[0];
