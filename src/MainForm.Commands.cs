@@ -227,12 +227,17 @@ namespace Admin
         }
 
         /// <summary>
-        /// The right button opens the block lists' menu.
+        /// The right button opens the block lists' menu (the hidden menu 인터넷차단's two items).
         /// </summary>
         private void PIC_MENU_INTERNET_MouseUp(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Right)
-                toolStripMenuItem1.DropDown.Show(Cursor.Position);
+            if (e.Button != MouseButtons.Right)
+                return;
+
+            contextMenuStrip1.Items.Clear();
+            contextMenuStrip1.Items.Add(menu_wininetlist_enable.Text, null, menu_wininetlist_enable_Click);
+            contextMenuStrip1.Items.Add(menu_andinetlist_enable.Text, null, menu_andinetlist_enable_Click);
+            contextMenuStrip1.Show((Control)sender, e.Location);
         }
 
         private async void Menu_disk_enable_Click(object sender, EventArgs e)
@@ -322,9 +327,12 @@ namespace Admin
             TMR_BLINK.Start();
         }
 
-        private async void BTN_TSCR_STOP_Click(object sender, EventArgs e)
+        /// <summary>
+        /// The teacher's screen stops on every connected PC, whichever are selected.
+        /// </summary>
+        private void BTN_TSCR_STOP_Click(object sender, EventArgs e)
         {
-            await actionProcess(AcionCmds.TeacherScreenStop, null);
+            SVR.Send(CLL.ITEMS, AcionCmds.TeacherScreenStop.ToString());
             TSCR = null;
             TMR_BLINK.Stop();
             PIC_TSCR_STATE.BackColor = Color.Transparent;
@@ -371,6 +379,13 @@ namespace Admin
             contextMenuStrip1.Items.Add("인터넷 차단", null, BTN_INET_LOCK_Click);
             contextMenuStrip1.Items.Add("인터넷 허용", null, BTN_INET_UNLOCK_Click);
             contextMenuStrip1.Items.Add(menu_client_logoff.Text, null, Menu_client_logoff_Click);
+            contextMenuStrip1.Items.Add(menu_client_group.Text, null, Menu_client_group_Click);
+            contextMenuStrip1.Items.Add(menu_client_add.Text, null, Menu_client_add_Click);
+            contextMenuStrip1.Items.Add(menu_client_del.Text, null, Menu_client_del_Click);
+            contextMenuStrip1.Items.Add(menu_chat_ex.Text, null, Menu_chat_ex_Click);
+            contextMenuStrip1.Items.Add(menu_inet_enable.Text, null, Menu_disk_enable_Click);
+            contextMenuStrip1.Items.Add(menu_inet_disable.Text, null, Menu_disk_disable_Click);
+            contextMenuStrip1.Items.Add(menu_file_clearclisnddir.Text, null, Menu_file_clearclisnddir_Click);
             contextMenuStrip1.Items.Add("다시 시작", null, BTN_RES_Click);
             contextMenuStrip1.Items.Add(menu_power_off.Text, null, Menu_power_off_Click);
             contextMenuStrip1.Show(LV_CLIENT_B, e.Location);

@@ -407,6 +407,7 @@ namespace Admin
             this.BTN_SCR_LOCK.Size = new System.Drawing.Size(61, 27);
             this.BTN_SCR_LOCK.TabIndex = 3;
             this.BTN_SCR_LOCK.UseVisualStyleBackColor = true;
+            this.BTN_SCR_LOCK.Click += new System.EventHandler(this.Menu_scr_disable_Click);
             this.BTN_SCR_LOCK.MouseHover += new System.EventHandler(this.BTN_SCR_LOCK_MouseHover);
             // 
             // groupBox3

@@ -153,9 +153,13 @@ namespace Admin.Tests
                 TreeView tv = Ui.Field<TreeView>(f, "TV_GROUP");
                 Assert.Equal(new[] { "a", "b", "기타" }, tv.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
 
+                // the PC's right-click menu: 그룹 변경, then the group
                 Select(pcs, "pc02");
-                Call(f, "Menu_client_group_Click");
-                Ui.Field<ContextMenuStrip>(f, "contextMenuStrip1").Items.Cast<ToolStripItem>().First(i => i.Text == "b").PerformClick();
+                System.Drawing.Rectangle r = pcs.Items["pc02"].Bounds;
+                Ui.Call(f, "LV_CLIENT_B_MouseUp", pcs, new MouseEventArgs(MouseButtons.Right, 1, r.X + 1, r.Y + 1, 0));
+                ContextMenuStrip menu = Ui.Field<ContextMenuStrip>(f, "contextMenuStrip1");
+                menu.Items.Cast<ToolStripItem>().First(i => i.Text == "그룹 변경(&U)").PerformClick();
+                menu.Items.Cast<ToolStripItem>().First(i => i.Text == "b").PerformClick();
 
                 ClickNode(f, "b");
                 Assert.Equal(new[] { "pc02" }, Names(pcs));

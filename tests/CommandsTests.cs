@@ -41,9 +41,17 @@ namespace Admin.Tests
             return lines;
         }
 
+        /// <summary>
+        /// Calls the handler, or clicks the button of that name as the designer wired it.
+        /// </summary>
         private static void Call(MainForm f, string handler)
         {
             MethodInfo mi = typeof(MainForm).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
+            if (mi == null)
+            {
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Ui.Field<Button>(f, handler), new object[] { EventArgs.Empty });
+                return;
+            }
             object args = mi.GetParameters()[1].ParameterType == typeof(MouseEventArgs) ? new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120) : EventArgs.Empty;
             Ui.Call(f, handler, null, args);
         }
@@ -56,6 +64,7 @@ namespace Admin.Tests
         [InlineData("BTN_SCR_UNLOCK_Click", "ScreenUnlock", "")]
         [InlineData("Menu_scr_enable_Click", "ScreenUnlock", "")]
         [InlineData("Menu_scr_disable_Click", "ScreenLock", "")]
+        [InlineData("BTN_SCR_LOCK", "ScreenLock", "")]
         [InlineData("BTN_INET_LOCK_Click", "InternetLock", "")]
         [InlineData("BTN_INET_UNLOCK_Click", "InternetUnlock", "")]
         [InlineData("Menu_disk_enable_Click", "DiskProtect", "")]
@@ -64,7 +73,6 @@ namespace Admin.Tests
         [InlineData("LV_CLIENT_B_DoubleClick", "RemoteControl", "")]
         [InlineData("Form_MouseWheel", "MouseWheelClient", "")]
         [InlineData("BTN_TSCR_SEND_Click", "TeacherScreenStart", "SCREEN")]
-        [InlineData("BTN_TSCR_STOP_Click", "TeacherScreenStop", "")]
         [InlineData("doubleBufferPictureBox1_Click", "ScreenLock", "")]
         [InlineData("doubleBufferPictureBox2_Click", "ScreenUnlock", "")]
         [InlineData("doubleBufferPictureBox3_Click", "InternetLock", "")]
@@ -72,7 +80,6 @@ namespace Admin.Tests
         [InlineData("doubleBufferPictureBox13_Click", "PowerOff", "")]
         [InlineData("doubleBufferPictureBox14_Click", "Restart", "")]
         [InlineData("doubleBufferPictureBox9_Click", "TeacherScreenStart", "SCREEN")]
-        [InlineData("doubleBufferPictureBox10_Click", "TeacherScreenStop", "")]
         public void EachCommandReachesTheTwoSelectedPcs(string handler, string cmd, string arg)
         {
             if (arg == "SCREEN")
@@ -128,6 +135,21 @@ namespace Admin.Tests
                     Assert.True(menu.Visible);
                     menu.Items.Cast<ToolStripItem>().First(i => i.Text == "전원 끄기(&F)").PerformClick();
                     Assert.Equal(new[] { "pc03\tPowerOff\t" }, Take());
+                    menu.Close();
+
+                    // the hidden menus' commands to the selected PCs
+                    Ui.Call(f, "LV_CLIENT_B_MouseUp", lv, e);
+                    string[] texts = menu.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+                    foreach (string name in new[] { "menu_client_group", "menu_client_add", "menu_client_del", "menu_chat_ex", "menu_inet_enable", "menu_inet_disable", "menu_file_clearclisnddir" })
+                        Assert.Contains(Ui.Field<ToolStripMenuItem>(f, name).Text, texts);
+                    menu.Items.Cast<ToolStripItem>().First(i => i.Text == "디스크 보호(&E)").PerformClick();
+                    Assert.Equal(new[] { "pc03\tDiskProtect\t" }, Take());
+                    Ui.Call(f, "LV_CLIENT_B_MouseUp", lv, e);
+                    menu.Items.Cast<ToolStripItem>().First(i => i.Text == "사용자 등록(&R)").PerformClick();
+                    Assert.True(Ui.Until(() => MainForm.CLL.SVRITEMS.Any(ci => ci.MACHINE == "pc03")));
+                    Ui.Call(f, "LV_CLIENT_B_MouseUp", lv, e);
+                    menu.Items.Cast<ToolStripItem>().First(i => i.Text == "임시 전송(&T)").PerformClick();
+                    Assert.Equal("pc03", Ui.Field<Control>(f, "ED_MSGUSERTMP").Text);
                     menu.Close();
                     f.Close();
                 }
@@ -224,9 +246,10 @@ namespace Admin.Tests
                 using (MainForm f = Started())
                 {
                     ToolStripMenuItem item = Ui.Field<ToolStripMenuItem>(f, menuItem);
-                    Ui.Call(f, "PIC_MENU_INTERNET_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
-                    Assert.True(item.Owner.Visible);
-                    ((ToolStripDropDown)item.Owner).Close();
+                    Ui.Call(f, "PIC_MENU_INTERNET_MouseUp", Ui.Field<Control>(f, "PIC_MY_MENU5"), new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+                    ContextMenuStrip menu = Ui.Field<ContextMenuStrip>(f, "contextMenuStrip1");
+                    Assert.True(menu.Visible);
+                    Assert.Equal(new[] { "윈도우용 차단리스트", "안드로이드용 차단리스트" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
                     string[] shown = null;
                     string typed = "a.example\r\n\r\nb.example";
                     using (new Dialogs(dlg =>
@@ -238,7 +261,7 @@ namespace Admin.Tests
                         return DialogResult.OK;
                     }))
                     {
-                        Ui.Call(f, menuItem + "_Click", item, EventArgs.Empty);
+                        menu.Items.Cast<ToolStripItem>().Single(i => i.Text == item.Text).PerformClick();
                         Assert.Equal(new[] { "pc01\t" + keyName + "\ta.example,b.example", "pc02\t" + keyName + "\ta.example,b.example" }, Take());
 
                         typed = "c.example";
@@ -254,11 +277,11 @@ namespace Admin.Tests
         }
 
         [Fact]
-        public void TeacherScreenBlinksWhileSentAndStops()
+        public void TeacherScreenBlinksWhileSentAndStopsOnEveryPc()
         {
             Ui.Run(() =>
             {
-                using (MainForm f = Started())
+                using (MainForm f = Started(false))
                 {
                     Timer blink = Ui.Field<Timer>(f, "TMR_BLINK");
                     Control state = Ui.Field<Control>(f, "PIC_TSCR_STATE");
@@ -266,7 +289,19 @@ namespace Admin.Tests
                     Assert.True(Ui.Until(() => blink.Enabled));
                     Ui.Call(f, "TMR_BLINK_Tick", null, EventArgs.Empty);
                     Assert.Equal(System.Drawing.Color.Red, state.BackColor);
+                    Assert.Equal(3, Take().Length);
 
+                    // ■ with two PCs selected stops it on all three that got it
+                    ListView lv = Ui.Field<ListView>(f, "LV_CLIENT_B");
+                    lv.Items[0].Selected = true;
+                    lv.Items[1].Selected = true;
+                    Ui.Call(f, "BTN_TSCR_STOP_Click", null, EventArgs.Empty);
+                    Assert.Equal(new[] { "pc01\tTeacherScreenStop\t", "pc02\tTeacherScreenStop\t", "pc03\tTeacherScreenStop\t" }, Take());
+                    Assert.False(blink.Enabled);
+                    Assert.NotEqual(System.Drawing.Color.Red, state.BackColor);
+
+                    Ui.Call(f, "BTN_TSCR_SEND_Click", null, EventArgs.Empty);
+                    Assert.True(Ui.Until(() => blink.Enabled));
                     Ui.Call(f, "Menu_server_stop_Click", null, EventArgs.Empty);
                     Assert.False(blink.Enabled);
                     Assert.NotEqual(System.Drawing.Color.Red, state.BackColor);
