@@ -172,6 +172,7 @@ namespace Admin
         {
             treeView1.BeginUpdate();
             treeView1.Nodes.Clear();
+            treeView1.SelectedNode = null;
             DirectoryInfo info = new DirectoryInfo(SharedPath());
             TreeNode root = treeView1.Nodes.Add(info.Name);
             root.Tag = info.FullName;
@@ -296,7 +297,7 @@ namespace Admin
             ServiceCollection services = new ServiceCollection();
             services.Configure<DotNetFileSystemOptions>(o => o.RootPath = root);
             services.Configure<FtpServerOptions>(o => { o.ServerAddress = "0.0.0.0"; o.Port = SetupForm.FTPPORT; });
-            services.Configure<FtpConnectionOptions>(o => o.DefaultEncoding = System.Text.Encoding.UTF8);
+            services.Configure<FtpConnectionOptions>(o => o.DefaultEncoding = new System.Text.UTF8Encoding(false));
             services.AddFtpServer(b => b.UseDotNetFileSystem().EnableAnonymousAuthentication());
             ftpServices = services.BuildServiceProvider();
             ftpHost = ftpServices.GetRequiredService<IFtpServerHost>();

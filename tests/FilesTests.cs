@@ -91,8 +91,13 @@ namespace Admin.Tests
             req.Method = WebRequestMethods.Ftp.ListDirectory;
             req.Credentials = new NetworkCredential("anonymous", "pc01@class.example");
             using (WebResponse res = req.GetResponse())
-            using (StreamReader r = new StreamReader(res.GetResponseStream(), System.Text.Encoding.UTF8))
-                Assert.Equal(new[] { "b.txt", "숙제1.txt" }, r.ReadToEnd().Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(Path.GetFileName).Where(x => x.Trim('.').Length > 0).OrderBy(x => x, StringComparer.Ordinal));
+            using (MemoryStream listing = new MemoryStream())
+            {
+                res.GetResponseStream().CopyTo(listing);
+                // the exact names: no byte-order mark in front of the first
+                string[] names = System.Text.Encoding.UTF8.GetString(listing.ToArray()).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(Path.GetFileName).ToArray();
+                Assert.Equal(new[] { "b.txt", "숙제1.txt" }, names.Where(x => x != "." && x != "..").OrderBy(x => x, StringComparer.Ordinal));
+            }
 
             Ui.Run(() => Stop());
         }
@@ -199,7 +204,14 @@ namespace Admin.Tests
                 Assert.Equal("과제2", tv.SelectedNode.Text);
 
                 using (Dialogs d = new Dialogs(f => DialogResult.Yes))
+                {
                     Ui.Call(F, "BtnFolderDel_Click", null, EventArgs.Empty);
+                    // the deleted folder is no longer the selected one: nothing is made inside it
+                    name.Text = "과제3";
+                    Ui.Call(F, "BtnFolderWrite_Click", null, EventArgs.Empty);
+                    Ui.Pump(100);
+                    Assert.Equal("폴더를 선택하십시오 !", d.SEEN.Last());
+                }
                 Assert.Empty(Directory.GetDirectories(recv));
                 Assert.Null(tv.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "받은파일").Nodes.Cast<TreeNode>().FirstOrDefault());
                 Stop();
