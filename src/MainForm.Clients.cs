@@ -279,7 +279,7 @@ namespace Admin
                 contextMenuStrip1.Items.Add(name, null, (s, a) => ClientGroupMove(list, name));
             }
             contextMenuStrip1.Items.Add(GroupList.GROUPETC, null, (s, a) => ClientGroupMove(list, ""));
-            contextMenuStrip1.Show(Cursor.Position);
+            BeginInvoke((MethodInvoker)(() => contextMenuStrip1.Show(Cursor.Position)));
         }
 
         private void ClientGroupMove(List<ClientInfo> list, string group)

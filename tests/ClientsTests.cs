@@ -158,8 +158,13 @@ namespace Admin.Tests
                 System.Drawing.Rectangle r = pcs.Items["pc02"].Bounds;
                 Ui.Call(f, "LV_CLIENT_B_MouseUp", pcs, new MouseEventArgs(MouseButtons.Right, 1, r.X + 1, r.Y + 1, 0));
                 ContextMenuStrip menu = Ui.Field<ContextMenuStrip>(f, "contextMenuStrip1");
-                menu.Items.Cast<ToolStripItem>().First(i => i.Text == "그룹 변경(&U)").PerformClick();
-                menu.Items.Cast<ToolStripItem>().First(i => i.Text == "b").PerformClick();
+                Click(menu, "그룹 변경(&U)");
+                Assert.True(Ui.Until(() => menu.Visible == true && menu.Items.Count == 3, 5000));
+                Ui.Pump(300);
+                Assert.True(menu.Visible);
+                Assert.Equal(new[] { "a", "b", "기타" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                Click(menu, "b");
+                Assert.True(Ui.Until(() => menu.Visible == false, 5000));
 
                 ClickNode(f, "b");
                 Assert.Equal(new[] { "pc02" }, Names(pcs));
@@ -172,6 +177,17 @@ namespace Admin.Tests
                 Assert.True(saved.LoadGroupFile("class1"));
                 Assert.Equal(new[] { "pc02" }, saved.FindInfo("b").ITEMS);
             });
+        }
+
+        /// <summary>
+        /// Clicks a shown menu's item with the mouse, as a user does (the item-click path that closes the menu).
+        /// </summary>
+        private static void Click(ContextMenuStrip menu, string item)
+        {
+            Rectangle r = menu.Items.Cast<ToolStripItem>().First(i => i.Text == item).Bounds;
+            Point p = menu.PointToScreen(new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+            LicenceTests.Sh("xdotool", $"mousemove {p.X} {p.Y} click 1");
+            Ui.Pump(300);
         }
 
         [Fact]

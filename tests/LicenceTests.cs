@@ -263,7 +263,7 @@ namespace Admin.Tests
             return Ui.Field<Label>(Application.OpenForms.OfType<NotificationForm>().Single(), "LBL_MSG").Text;
         }
 
-        private static string Sh(string file, string args)
+        internal static string Sh(string file, string args)
         {
             using (Process p = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, StandardOutputEncoding = System.Text.Encoding.UTF8 }))
             {
