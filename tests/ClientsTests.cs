@@ -85,6 +85,21 @@ namespace Admin.Tests
             Ui.Call(f, "TV_GROUP_MouseClick", tv, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
         }
 
+        /// <summary>
+        /// Clicks a shown menu's item with the mouse, as a user does (the item-click path that closes the menu),
+        /// once the menu stands on the display and the pointer is over the item.
+        /// </summary>
+        private static void Click(ContextMenuStrip menu, string item)
+        {
+            Rectangle r = menu.Items.Cast<ToolStripItem>().First(i => i.Text == item).Bounds;
+            Point p = menu.PointToScreen(new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+            Ui.Pump(300);
+            LicenceTests.Sh("xdotool", $"mousemove --sync {p.X} {p.Y}");
+            Ui.Pump(300);
+            LicenceTests.Sh("xdotool", "click 1");
+            Ui.Pump(300);
+        }
+
         [Fact]
         public void RegisterTwoComputersEditOneDeleteOneAndTheListFileAfterARestart()
         {
@@ -177,17 +192,6 @@ namespace Admin.Tests
                 Assert.True(saved.LoadGroupFile("class1"));
                 Assert.Equal(new[] { "pc02" }, saved.FindInfo("b").ITEMS);
             });
-        }
-
-        /// <summary>
-        /// Clicks a shown menu's item with the mouse, as a user does (the item-click path that closes the menu).
-        /// </summary>
-        private static void Click(ContextMenuStrip menu, string item)
-        {
-            Rectangle r = menu.Items.Cast<ToolStripItem>().First(i => i.Text == item).Bounds;
-            Point p = menu.PointToScreen(new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
-            LicenceTests.Sh("xdotool", $"mousemove {p.X} {p.Y} click 1");
-            Ui.Pump(300);
         }
 
         [Fact]
