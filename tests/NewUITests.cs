@@ -64,6 +64,14 @@ namespace Admin.Tests
 
             AlratraSavedQuizStore.Delete(b.Id);
             Assert.Equal(new[] { "분수 퀴즈 2" }, Titles());
+
+            // One malformed entry: no change overwrites the saved quizzes.
+            string path = Path.Combine(DATA, "aiclass", "saved_quiz.json");
+            string saved = File.ReadAllText(path).TrimEnd().TrimEnd(']') + ", { \"Title\": 5, \"Html\": \"<p/>\" } ]";
+            File.WriteAllText(path, saved);
+            Assert.ThrowsAny<Exception>(() => AlratraSavedQuizStore.Add(b));
+            Assert.ThrowsAny<Exception>(() => AlratraSavedQuizStore.Delete(a.Id));
+            Assert.Equal(saved, File.ReadAllText(path));
         }
 
         [Fact]

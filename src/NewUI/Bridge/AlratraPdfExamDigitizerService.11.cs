@@ -576,7 +576,7 @@ namespace Admin.NewUI.Bridge
         string m = (mark ?? string.Empty).Replace('\u00a0', ' ').Trim();
         if (string.IsNullOrWhiteSpace(m)) return m;
         m = Regex.Replace(m, "\\s+", " ").Trim();
-        m = Regex.Replace(m, "^([가-마ㄱ-ㅁA-Ea-e1-9])\\s*([\\.\\)）])$", "$1$2");
+        m = Regex.Replace(m, "^([가나다라마ㄱ-ㅁA-Ea-e1-9])\\s*([\\.\\)）])$", "$1$2");
         return m;
     }
     }

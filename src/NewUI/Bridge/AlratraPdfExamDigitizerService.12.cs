@@ -37,7 +37,7 @@ namespace Admin.NewUI.Bridge
                 var t = (c?.Text ?? string.Empty).Trim();
                 if (string.IsNullOrWhiteSpace(t)) continue;
 
-                if (Regex.IsMatch(t, @"^(?:[①②③④⑤⑥⑦⑧⑨⑩]|[⑴⑵⑶⑷⑸⑹⑺⑻⑼⑽]|[㉠㉡㉢㉣㉤]|[ㄱ-ㅁ가-마A-Ea-e1-9]\s*[\.\)）]?|[ㄱ-ㅁ]|[가-마]|[A-Ea-e]|[1-9])$"))
+                if (Regex.IsMatch(t, @"^(?:[①②③④⑤⑥⑦⑧⑨⑩]|[⑴⑵⑶⑷⑸⑹⑺⑻⑼⑽]|[㉠㉡㉢㉣㉤]|[ㄱ-ㅁ가나다라마A-Ea-e1-9]\s*[\.\)）]?|[ㄱ-ㅁ]|[가나다라마]|[A-Ea-e]|[1-9])$"))
                     labels.Add(NormalizePdfChoiceMarkForAnswerSheet(t));
             }
 
@@ -167,9 +167,9 @@ namespace Admin.NewUI.Bridge
 
         /// <summary>
         /// Tries the patterns in a fixed order and returns the first success; its "no" group holds
-        /// the number. The order is "문제 3" or "문항 3", then "3번", then "3.", and last "3 다음…", where
-        /// the dot is missing but a word follows. Every pattern demands content after the number,
-        /// so a bare "3" or "3." line never starts a question.
+        /// the number. The order is "문제 3" or "문항 3", then "3번", then "3." (not "3.5"), and last
+        /// "3 다음…", where the dot is missing but a question cue word follows. Every pattern demands
+        /// content after the number, so a bare "3" or "3." line never starts a question.
         /// </summary>
         private static Match MatchStrictPdfQuestionStartFromRawLine(string line)
         {
@@ -190,12 +190,12 @@ namespace Admin.NewUI.Bridge
             if (m.Success) return m;
 
             // Example: "7. 다음 중" gives no = 7. The "1)" rejection above has already run, so a line
-            // like "7) 사과" never reaches this point.
-            m = Regex.Match(s, @"^(?<no>\d{1,3})\s*\.\s*\S+", RegexOptions.IgnoreCase);
+            // like "7) 사과" never reaches this point, and a decimal such as "3.5 cm" is no start.
+            m = Regex.Match(s, @"^(?<no>\d{1,3})\s*\.(?!\d)\s*\S+", RegexOptions.IgnoreCase);
             if (m.Success) return m;
 
             // OCR에서 번호 뒤 점이 사라지는 경우 보완.
-            return Regex.Match(s, @"^(?<no>\d{1,3})\s+(?:다음|빈칸|계산|그림|보기|옳|알맞|구하|무엇|어느|[가-힣A-Za-z])", RegexOptions.IgnoreCase);
+            return Regex.Match(s, @"^(?<no>\d{1,3})\s+(?:다음|빈칸|계산|그림|보기|옳|알맞|구하|무엇|어느)", RegexOptions.IgnoreCase);
         }
 
         /// <summary>
@@ -849,7 +849,7 @@ namespace Admin.NewUI.Bridge
             if (LooksLikeQuestionContinuationLineForChoiceInference(s)) return false;
 
             // 선택기호가 살아 있으면 크게 인정
-            if (Regex.IsMatch(s, @"^(?:[①②③④⑤⑥⑦⑧⑨⑩㉠-㉭]|[\(（]?[1-9][\)）\.]|[ㄱ-ㅁ가-마A-Ea-e][\)）\.]?)\s*\S+"))
+            if (Regex.IsMatch(s, @"^(?:[①②③④⑤⑥⑦⑧⑨⑩㉠-㉭]|[\(（]?[1-9][\)）\.]|[ㄱ-ㅁ가나다라마A-Ea-e][\)）\.]?)\s*\S+"))
                 return true;
 
             // "(가) 공기", "다 이산화탄소" 처럼 선택기호가 깨진 짧은 어구형

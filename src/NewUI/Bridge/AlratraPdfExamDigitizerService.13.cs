@@ -39,10 +39,11 @@ namespace Admin.NewUI.Bridge
             // start of the text or after whitespace. The ^ has no Multiline option, so it matches
             // only the start of the whole text.
             int structuredLineCount = Regex.Matches(t, @"(?:^|\s)(?:[①②③④⑤⑥⑦⑧⑨⑩]|\(?[1-9][0-9]?\)?[\.\)）])").Count;
-            bool hasOxPrompt = Regex.IsMatch(t, @"(O|X|○|×)\s*(?:표|로|를)|알맞은\s*것|맞으면|틀리면", RegexOptions.IgnoreCase);
-            // The prompt check is required, so numbered lists in ordinary questions are not
-            // flagged. For example, a prompt with two "( )" gives true; a prompt with one blank
-            // and only two numbered items gives false.
+            bool hasOxPrompt = Regex.IsMatch(t, @"(O|X|○|×)\s*(?:표|로|를)|맞으면|틀리면", RegexOptions.IgnoreCase);
+            // The prompt check is required, so numbered lists in ordinary questions, such as a
+            // choice prompt asking for the fitting answer, are not flagged. For example, a prompt
+            // with two "( )" gives true; a prompt with one blank and only two numbered items gives
+            // false.
             return hasOxPrompt && (parenOxCount >= 2 || structuredLineCount >= 3);
         }
 
@@ -170,7 +171,7 @@ namespace Admin.NewUI.Bridge
                 return;
             }
 
-            m = Regex.Match(line, @"^(?<mark>[가-마]\s*[\)）])\s*\S+");
+            m = Regex.Match(line, @"^(?<mark>[가나다라마]\s*[\)）])\s*\S+");
             if (m.Success)
             {
                 AddChoiceLabel(labelsByStyle, "korean", NormalizePdfChoiceMarkForAnswerSheet(m.Groups["mark"].Value));
@@ -264,7 +265,7 @@ namespace Admin.NewUI.Bridge
             score = Math.Max(score, Regex.Matches(t, @"[⑴⑵⑶⑷⑸⑹⑺⑻⑼⑽]").Count);
             score = Math.Max(score, Regex.Matches(t, @"[㉠㉡㉢㉣㉤]").Count);
             score = Math.Max(score, Regex.Matches(t, @"[ㄱ-ㅁ]\s*\)").Count);
-            score = Math.Max(score, Regex.Matches(t, @"[가-마]\s*\)").Count);
+            score = Math.Max(score, Regex.Matches(t, @"[가나다라마]\s*\)").Count);
             score = Math.Max(score, Regex.Matches(t, @"[A-Ea-e]\s*[\.)]").Count);
             score = Math.Max(score, Regex.Matches(t, @"[1-9]\s*[\.)]").Count);
             return score;
@@ -307,7 +308,7 @@ namespace Admin.NewUI.Bridge
                 AddChoiceLabel(labelsByStyle, "koreanConsonant", NormalizePdfChoiceMarkForAnswerSheet(m.Groups["mark"].Value));
             }
 
-            foreach (Match m in Regex.Matches(t, @"(?<mark>[가-마]\s*[\)）])"))
+            foreach (Match m in Regex.Matches(t, @"(?<mark>[가나다라마]\s*[\)）])"))
             {
                 AddChoiceLabel(labelsByStyle, "korean", NormalizePdfChoiceMarkForAnswerSheet(m.Groups["mark"].Value));
             }
@@ -550,13 +551,13 @@ namespace Admin.NewUI.Bridge
                 }
                 if (!m.Success)
                 {
-                    m = Regex.Match(line, @"^(?<no>\d{1,3})\s*\.\s*\S+", RegexOptions.IgnoreCase);
+                    m = Regex.Match(line, @"^(?<no>\d{1,3})\s*\.(?!\d)\s*\S+", RegexOptions.IgnoreCase);
                 }
                 if (!m.Success)
                 {
                     // 숫자만 따로 있는 문항 번호를 허용하되, 제목/페이지 번호 오인식을 줄이기 위해
-                    // 한글 문제 시작어나 문자로 시작하는 텍스트가 뒤따르는 형태만 인식한다.
-                    m = Regex.Match(line, @"^(?<no>\d{1,3})\s+(?:다음|빈칸|계산|그림|보기|옳|알맞|구하|무엇|어느|[가-힣A-Za-z])", RegexOptions.IgnoreCase);
+                    // 한글 문제 시작어가 뒤따르는 형태만 인식한다.
+                    m = Regex.Match(line, @"^(?<no>\d{1,3})\s+(?:다음|빈칸|계산|그림|보기|옳|알맞|구하|무엇|어느)", RegexOptions.IgnoreCase);
                 }
 
                 if (m.Success && int.TryParse(m.Groups["no"].Value, out int no) && no > 0 && no <= 100)

@@ -47,7 +47,7 @@ namespace Admin.NewUI.Bridge
             normalized = Regex.Replace(normalized, @"(?<!\n)(?=[㉦㉧㉨㉩㉪㉫㉬㉭])", "\n");
             // Korean list letters or consonants closed by a parenthesis and followed by text, such
             // as an item marked with a syllable and ")".
-            normalized = Regex.Replace(normalized, @"(?<!\n)(?=(?:[가-마]|[ㄱ-ㅁ])\s*\)\s*\S+)", "\n");
+            normalized = Regex.Replace(normalized, @"(?<!\n)(?=(?:[가나다라마]|[ㄱ-ㅁ])\s*\)\s*\S+)", "\n");
             // Latin choice letters A to E in either case, followed by a period or parenthesis and
             // then text.
             normalized = Regex.Replace(normalized, @"(?<!\n)(?=[A-Ea-e]\s*[\.)]\s*\S+)", "\n");
@@ -140,7 +140,7 @@ namespace Admin.NewUI.Bridge
 
             return Regex.IsMatch(
                 value,
-                @"^\d{1,3}\s*(?:번)?\s*[:：\.)\-]?\s*(?:[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|[A-Ea-e]|[1-9]|[ㄱ-ㅁ]|[가-마]|O|X|○|×|참|거짓|맞다|틀리다)(?:\s+.+)?$",
+                @"^\d{1,3}\s*(?:번)?\s*[:：\.)\-]?\s*(?:[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|[A-Ea-e]|[1-9]|[ㄱ-ㅁ]|[가나다라마]|O|X|○|×|참|거짓|맞다|틀리다)(?:\s+.+)?$",
                 RegexOptions.IgnoreCase);
         }
 
@@ -160,12 +160,13 @@ namespace Admin.NewUI.Bridge
             if (Regex.IsMatch(value, @"^문제\s*\d{1,3}\s*[:：\.)]?\s*\S+", RegexOptions.IgnoreCase)) return true;
             // A number followed by "번", an optional separator and text, for example "7번 ...".
             if (Regex.IsMatch(value, @"^\d{1,3}\s*번\s*[:：\.)]?\s*\S+")) return true;
-            // Any "number." line counts as a question start. Because IsPdfChoiceLine checks this
-            // first, numbered choices are recognised only in the "1)" form.
-            if (Regex.IsMatch(value, @"^\d{1,3}\s*\.\s*\S+")) return true;
-            // Same keyword list as the splitting regex in NormalizePdfExamLines, so the lines
-            // split there are recognised here.
-            return Regex.IsMatch(value, @"^\d{1,3}\s+(?:다음|빈칸|계산|그림|보기|옳|알맞|구하|무엇|어느|[가-힣A-Za-z])");
+            // Any "number." line but a decimal such as "3.5" counts as a question start. Because
+            // IsPdfChoiceLine checks this first, numbered choices are recognised only in the "1)"
+            // form.
+            if (Regex.IsMatch(value, @"^\d{1,3}\s*\.(?!\d)\s*\S+")) return true;
+            // The cue words of the splitting regex in NormalizePdfExamLines. A line split there
+            // before a number and any other word, such as a choice "3 kg", is no question start.
+            return Regex.IsMatch(value, @"^\d{1,3}\s+(?:다음|빈칸|계산|그림|보기|옳|알맞|구하|무엇|어느)");
         }
 
         /// <summary>
@@ -183,7 +184,7 @@ namespace Admin.NewUI.Bridge
 
             return Regex.IsMatch(
                 value,
-                @"^(?:[①②③④⑤⑥⑦⑧⑨⑩]|[⑴⑵⑶⑷⑸⑹⑺⑻⑼⑽]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|[1-9][\.)]|[A-Ea-e][\.)]|[ㄱ-ㅁ]\)|[가-마]\))\s*\S+");
+                @"^(?:[①②③④⑤⑥⑦⑧⑨⑩]|[⑴⑵⑶⑷⑸⑹⑺⑻⑼⑽]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|[1-9][\.)]|[A-Ea-e][\.)]|[ㄱ-ㅁ]\)|[가나다라마]\))\s*\S+");
         }
 
         private static bool IsPdfAnswerLine(string line)
@@ -300,7 +301,7 @@ namespace Admin.NewUI.Bridge
                 {
                     Match cm = Regex.Match(
                         line,
-                        @"^(?<mark>[①②③④⑤⑥⑦⑧⑨⑩]|[⑴⑵⑶⑷⑸⑹⑺⑻⑼⑽]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|[1-9][\.)]|[A-Ea-e][\.)]|[ㄱ-ㅁ]\)|[가-마]\))\s*(?<text>.*)$");
+                        @"^(?<mark>[①②③④⑤⑥⑦⑧⑨⑩]|[⑴⑵⑶⑷⑸⑹⑺⑻⑼⑽]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|[1-9][\.)]|[A-Ea-e][\.)]|[ㄱ-ㅁ]\)|[가나다라마]\))\s*(?<text>.*)$");
                     // The pattern mirrors IsPdfChoiceLine, so the match succeeds. The count check
                     // is what limits the number of choices.
                     if (cm.Success && choices.Count < labels.Length)
@@ -313,7 +314,7 @@ namespace Admin.NewUI.Bridge
                         choices.Add(new AlratraQuizChoice
                         {
                             Id = id,
-                            Text = NormalizePdfChoiceMarkForAnswerSheet(rawMark)
+                            Text = text
                         });
                         // After these three steps, a third choice printed as ③ resolves from "③",
                         // "3" and "C". The ordinal key lets "3" work for marks that
@@ -568,7 +569,7 @@ namespace Admin.NewUI.Bridge
             work = Regex.Replace(work, @"\s+", " ").Trim();
             if (string.IsNullOrWhiteSpace(work)) return;
 
-            string markPattern = @"(?:[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|[A-Ea-e]|[1-9]|[ㄱ-ㅁ]|[가-마]|O|X|○|×|참|거짓|맞다|틀리다)";
+            string markPattern = @"(?:[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|[A-Ea-e]|[1-9]|[ㄱ-ㅁ]|[가나다라마]|O|X|○|×|참|거짓|맞다|틀리다)";
             // The same mark alternation is used three times: for the answer's first token, as a
             // stop condition inside the answer, and in the closing lookahead.
             string pattern = @"(?<no>\d{1,3})\s*(?:번)?\s*[:：\.)\-]?\s*(?<ans>" + markPattern + @"(?:\s*(?:(?!\s+\d{1,3}\s*(?:번)?\s*[:：\.)\-]?\s*" + markPattern + @").)+)?)(?=\s+\d{1,3}\s*(?:번)?\s*[:：\.)\-]?\s*" + markPattern + @"|$)";
@@ -598,10 +599,10 @@ namespace Admin.NewUI.Bridge
             // 빠른 정답/정답표/답안표 헤더만 있는 줄, 또는 헤더와 같은 줄에 첫 정답쌍이 있는 줄은 정답키 시작으로 본다.
             if (Regex.IsMatch(value, @"^(?:빠른\s*정답|정답표|답안표|답안|정답\s*목록)\s*[:：]?\s*$", RegexOptions.IgnoreCase)) return true;
             // A header followed by whitespace and a first pair on the same line.
-            if (Regex.IsMatch(value, @"^(?:빠른\s*정답|정답표|답안표|답안|정답\s*목록)\s*[:：]?\s+\d{1,3}\s*(?:번)?\s*[:：\.)\-]?\s*(?:[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|[A-Ea-e]|[1-9]|[ㄱ-ㅁ]|[가-마]|O|X|○|×|참|거짓|맞다|틀리다)", RegexOptions.IgnoreCase)) return true;
+            if (Regex.IsMatch(value, @"^(?:빠른\s*정답|정답표|답안표|답안|정답\s*목록)\s*[:：]?\s+\d{1,3}\s*(?:번)?\s*[:：\.)\-]?\s*(?:[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|[A-Ea-e]|[1-9]|[ㄱ-ㅁ]|[가나다라마]|O|X|○|×|참|거짓|맞다|틀리다)", RegexOptions.IgnoreCase)) return true;
 
             // 일부 PDF/TXT는 '정답: 1 ① 2 ③'처럼 한 줄에 번호별 정답 쌍을 여러 개 붙여 두기도 한다.
-            if (Regex.IsMatch(value, @"^(?:정답|답)\s*[:：]\s*(?:\d{1,3}\s*(?:번)?\s*[:：\.)\-]?\s*(?:[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|[A-Ea-e]|[1-9]|[ㄱ-ㅁ]|[가-마]|O|X|○|×|참|거짓|맞다|틀리다)\s*){2,}", RegexOptions.IgnoreCase)) return true;
+            if (Regex.IsMatch(value, @"^(?:정답|답)\s*[:：]\s*(?:\d{1,3}\s*(?:번)?\s*[:：\.)\-]?\s*(?:[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|[A-Ea-e]|[1-9]|[ㄱ-ㅁ]|[가나다라마]|O|X|○|×|참|거짓|맞다|틀리다)\s*){2,}", RegexOptions.IgnoreCase)) return true;
 
             return false;
         }
@@ -663,7 +664,7 @@ namespace Admin.NewUI.Bridge
             {
                 map[m] = id;
             }
-            Match simple = Regex.Match(m, @"^([1-9A-Ea-eㄱ-ㅁ가-마])");
+            Match simple = Regex.Match(m, @"^([1-9A-Ea-eㄱ-ㅁ가나다라마])");
             // For example, "b)" also registers "B", and "2)" also registers "2".
             if (simple.Success) map[simple.Groups[1].Value.ToUpperInvariant()] = id;
         }

@@ -62,22 +62,22 @@ namespace Admin.NewUI.Bridge
             text = text.Replace("，", ",").Replace("ㆍ", ",").Replace("·", ",");
 
             // Collects every mark-like character in the answer: circled digits, circled letters,
-            // Latin A–E, digits 1–9 and the Hangul ranges.
-            var markTokens = Regex.Matches(text, @"[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[A-Ea-e]|[1-9]|[ㄱ-ㅁ]|[가-마]")
+            // Latin A–E, digits 1–9, the consonants ㄱ–ㅁ and the syllables 가, 나, 다, 라 and 마.
+            var markTokens = Regex.Matches(text, @"[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[A-Ea-e]|[1-9]|[ㄱ-ㅁ]|[가나다라마]")
                 .Cast<Match>()
                 .Select(m => m.Value.Trim())
                 .Where(x => !string.IsNullOrWhiteSpace(x))
                 .ToList();
             // Takes out the marks, then the connectors and the counter word. If nothing is left,
             // the answer was only marks. For "2, 4번" nothing remains, so the result is ["2","4"].
-            string compact = Regex.Replace(text, @"[①②③④⑤⑥⑦⑧⑨⑩㉠㉡㉢㉣㉤A-Ea-e1-9ㄱ-ㅁ가-마]", string.Empty);
+            string compact = Regex.Replace(text, @"[①②③④⑤⑥⑦⑧⑨⑩㉠㉡㉢㉣㉤A-Ea-e1-9ㄱ-ㅁ가나다라마]", string.Empty);
             compact = Regex.Replace(compact, @"(?:번|[\s,;/]|또는|혹은|및|와|과|그리고|정답|답|해답|해당)", string.Empty, RegexOptions.IgnoreCase).Trim();
             // The leftover check matters for text answers. In "cell wall, nucleus" the letters c,
             // e and a count as marks, but other letters remain, so the code goes on to the
             // separator split and returns ["cell wall","nucleus"].
             if (markTokens.Count >= 2 && string.IsNullOrWhiteSpace(compact)) return markTokens;
 
-            return Regex.Split(text, @"\s*(?:,|/|;|또는|혹은|및|그리고|\+|&|와|과)\s*")
+            return Regex.Split(text, @"\s*(?:,|/|;|또는|혹은|및|그리고|\+|&|(?:와|과)(?=\s))\s*")
                 .Select(x => x.Trim())
                 .Where(x => !string.IsNullOrWhiteSpace(x))
                 .ToList();
@@ -124,8 +124,9 @@ namespace Admin.NewUI.Bridge
             string q = questionText ?? string.Empty;
             string a = rawAnswer ?? string.Empty;
             if (Regex.IsMatch(q, @"모두\s*고르|모두\s*선택|해당하는\s*것을\s*모두|복수|두\s*개|여러", RegexOptions.IgnoreCase)) return true;
-            // The connectors are matched anywhere in the answer, not as whole words.
-            if (Regex.IsMatch(a, @"[,;/]|및|그리고|와|과|또는|혹은|\+|&", RegexOptions.IgnoreCase)) return true;
+            // The connectors are matched anywhere in the answer, not as whole words, but 와 and 과
+            // only before a space, so a word such as 사과 is no list.
+            if (Regex.IsMatch(a, @"[,;/]|및|그리고|(?:와|과)(?=\s)|또는|혹은|\+|&", RegexOptions.IgnoreCase)) return true;
             return false;
         }
         /// <summary>
@@ -139,7 +140,7 @@ namespace Admin.NewUI.Bridge
             string raw = rawAnswer.Trim();
             // A leading mark may be followed by "번", "." or ")". markMap is read only on this
             // path, so it must not be null whenever the answer starts with a mark.
-            var mark = Regex.Match(raw, @"^(?<m>[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|[1-9]|[A-Ea-e]|[ㄱ-ㅁ]|[가-마])(?:번|[\.)])?");
+            var mark = Regex.Match(raw, @"^(?<m>[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|(?:[1-9]|[A-Ea-e]|[ㄱ-ㅁ]|[가나다라마])(?=번|[^0-9A-Za-z가-힣]|$))(?:번|[\.)])?");
             if (mark.Success)
             {
                 string n = mark.Groups["m"].Value.Trim();
@@ -157,7 +158,7 @@ namespace Admin.NewUI.Bridge
             if (exact != null) return exact.Id;
             // Strips the leading mark and any spaces after it before normalizing, so a second
             // mark-like character can also be removed on the next pass.
-            string noLeadingMark = Regex.Replace(raw, @"^(?:[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|[1-9]|[A-Ea-e]|[ㄱ-ㅁ]|[가-마])(?:번|[\.)])?\s*", string.Empty).Trim();
+            string noLeadingMark = Regex.Replace(raw, @"^(?:[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|(?:[1-9]|[A-Ea-e]|[ㄱ-ㅁ]|[가나다라마])(?=번|[^0-9A-Za-z가-힣]|$))(?:번|[\.)])?\s*", string.Empty).Trim();
             comparable = NormalizePdfCompare(noLeadingMark);
             exact = choices.FirstOrDefault(x => NormalizePdfCompare(x.Text) == comparable);
             if (exact != null) return exact.Id;
@@ -173,9 +174,9 @@ namespace Admin.NewUI.Bridge
         /// </summary>
         private static string NormalizePdfCompare(string value)
         {
-            // Drops one leading mark-like character. Because A–E and 1–9 count as marks, "Apple"
-            // becomes "pple" here, and the same happens on both sides of a comparison.
-            value = Regex.Replace(value ?? string.Empty, @"^(?:[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|[1-9]|[A-Ea-e]|[ㄱ-ㅁ]|[가-마])(?:번|[\.)])?\s*", string.Empty);
+            // Drops one leading mark. A–E, 1–9, ㄱ–ㅁ and 가, 나, 다, 라, 마 are marks only when no
+            // other letter, digit or syllable but 번 follows, so "Apple", "12" and "거짓" stay whole.
+            value = Regex.Replace(value ?? string.Empty, @"^(?:[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|(?:[1-9]|[A-Ea-e]|[ㄱ-ㅁ]|[가나다라마])(?=번|[^0-9A-Za-z가-힣]|$))(?:번|[\.)])?\s*", string.Empty);
             value = Regex.Replace(value, @"\s+", string.Empty);
             // Maps circle and cross symbols to O and X. After lowercasing, "○" compares as "o" and
             // "✕" compares as "x".

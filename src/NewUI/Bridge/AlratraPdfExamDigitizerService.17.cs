@@ -32,7 +32,7 @@ namespace Admin.NewUI.Bridge
     {
         /// <summary>
         /// Writes the render script to a temporary .ps1 file and runs it with a 60-second limit,
-        /// then collects the winpdf_page_NNN.png files it produced in workDir. Returns an empty
+        /// then collects the winpdf_page_NNN.png files that its result list names. Returns an empty
         /// list when the input is invalid, when PowerShell isn't found, when the process reports
         /// failure, or on any exception, which is logged as windows_pdf_render_error.
         /// </summary>
@@ -63,11 +63,14 @@ namespace Admin.NewUI.Bridge
 
                 if (!RunProcess(powerShell, args, Path.GetTempPath(), 60000)) return result;
 
-                // The page list comes from the PNG files on disk, not from the TSV the script
-                // writes. The three-digit zero padding makes ordinal sorting match page order
-                // (winpdf_page_002 sorts before winpdf_page_010), and Take caps the count at
-                // maxPages again.
-                var files = Directory.GetFiles(workDir, "winpdf_page_*.png")
+                // The page list comes from the TSV the script writes ("page<TAB>file" for each page
+                // it rendered in this run), so earlier runs' pages, _ocr and probe PNGs and the
+                // empty placeholder of a failed page are not taken. The three-digit zero padding
+                // makes ordinal sorting match page order (winpdf_page_002 sorts before
+                // winpdf_page_010), and Take caps the count at maxPages again.
+                var files = (File.Exists(outputPath) ? File.ReadAllLines(outputPath) : new string[0])
+                    .Select(x => x.Split('\t').Last().Trim())
+                    .Where(x => x.Length > 0 && File.Exists(x))
                     .OrderBy(x => x, StringComparer.OrdinalIgnoreCase)
                     .Take(maxPages)
                     .ToList();

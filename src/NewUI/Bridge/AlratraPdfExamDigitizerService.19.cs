@@ -62,8 +62,8 @@ public sealed partial class AlratraPdfExamDigitizerService
         normalized = Regex.Replace(normalized, @"(?<!\n)(?=문제\s*\d+)", "\n");
         // Breaks before a one- or two-digit number followed by a space and one of the listed
         // words. The final [가-힣] alternative matches any Hangul syllable, so any number followed
-        // by a space and Korean text starts a new line.
-        normalized = Regex.Replace(normalized, @"(?<!\n)(?=\d{1,2}\s+(?:다음|빈칸|계산|그림|보기|옳|알맞|구하|무엇|어느|[가-힣]))", "\n");
+        // by a space and Korean text starts a new line; the digit lookbehind keeps "120 원" whole.
+        normalized = Regex.Replace(normalized, @"(?<![\d\n])(?=\d{1,2}\s+(?:다음|빈칸|계산|그림|보기|옳|알맞|구하|무엇|어느|[가-힣]))", "\n");
         // Each circled choice mark ① to ⑤ starts its own line, so choices written on one line are
         // split apart.
         normalized = Regex.Replace(normalized, @"(?<!\n)(?=[①②③④⑤])", "\n");

@@ -129,14 +129,14 @@ namespace Admin.NewUI.Bridge
             }
 
             var clusters = new List<PdfAnswerObjectCluster>();
-            // Rows are visited in question order. A row only joins a cluster that already holds a
-            // row from the same page, choosing the nearest by center X with no distance limit.
-            // Each new page therefore starts its own cluster, and later rows from that page join
-            // it.
+            // Rows are visited in question order. A row joins the cluster nearest by center X
+            // when that center lies within the segment gap of SplitPdfAnswerObjectRowSegments
+            // (max(42, 4.5 × the row height)), whatever its page, so each cluster is one column
+            // and holds that column's rows on every page.
             foreach (var row in rows.OrderBy(item => item.No).ThenBy(item => item.Y))
             {
                 var cluster = clusters
-                    .Where(item => item.Rows.Any(existing => Math.Abs(existing.PageNo - row.PageNo) <= 0))
+                    .Where(item => Math.Abs(item.CenterX - row.X) <= Math.Max(42, row.Height * 4.5))
                     .OrderBy(item => Math.Abs(item.CenterX - row.X))
                     .FirstOrDefault();
                 if (cluster == null)
@@ -150,9 +150,9 @@ namespace Admin.NewUI.Bridge
                 cluster.CenterX = cluster.Rows.Average(item => item.X);
             }
 
-            // The cluster with the widest horizontal spread of row X values is chosen.
+            // The answer column is the cluster holding the most distinct question numbers.
             var selected = clusters
-                .OrderByDescending(cluster => cluster.Rows.Count == 0 ? 0 : cluster.Rows.Max(row => row.X) - cluster.Rows.Min(row => row.X))
+                .OrderByDescending(cluster => cluster.Rows.Select(row => row.No).Distinct().Count())
                 .FirstOrDefault();
             if (selected == null)
             {

@@ -373,19 +373,20 @@ namespace Admin.NewUI.Bridge
         }
 
         /// <summary>
-        /// Maps control characters 0x02–0x0B to the digits '0'–'9' in order (0x02→'0', 0x0B→'9').
-        /// Other control characters except CR, LF and tab become spaces. Text with no character in
-        /// that range comes back unchanged, other control characters included.
+        /// Maps control characters 0x02–0x0B to the digits '0'–'9' in order (0x02→'0', 0x0B→'9'),
+        /// but for tab and LF, which stay line breaks and tabs. Other control characters except CR
+        /// become spaces. Text with no character to map comes back unchanged, other control
+        /// characters included.
         /// </summary>
         private static string RecoverExternalAnswerKeyControlGlyphText(string rawText)
         {
             if (string.IsNullOrEmpty(rawText)) return rawText ?? "";
-            bool hasPuaAnswerGlyph = rawText.Any(ch => ch >= 0x0002 && ch <= 0x000B);
+            bool hasPuaAnswerGlyph = rawText.Any(ch => ch >= 0x0002 && ch <= 0x000B && ch != '\t' && ch != '\n');
             if (!hasPuaAnswerGlyph) return rawText;
             var sb = new StringBuilder(rawText.Length);
             foreach (char ch in rawText)
             {
-                if (ch >= 0x0002 && ch <= 0x000B)
+                if (ch >= 0x0002 && ch <= 0x000B && ch != '\t' && ch != '\n')
                     sb.Append((char)('0' + (ch - 0x0002)));
                 else if (ch < ' ' && ch != '\r' && ch != '\n' && ch != '\t')
                     sb.Append(' ');

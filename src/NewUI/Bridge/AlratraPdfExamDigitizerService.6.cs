@@ -471,8 +471,9 @@ public sealed partial class AlratraPdfExamDigitizerService
                 p.YRatio = block.Y;
                 p.BlockX = block.X;
                 p.BlockWidth = block.Width;
-                // An X above 1.0 is recorded as column index 1, and anything else as column 0.
-                p.Column = block.X > 1.0 ? 1 : 0;
+                // X is a page ratio like Y: a block starting in the right half is recorded as
+                // column index 1, and anything else as column 0.
+                p.Column = block.X >= 0.5 ? 1 : 0;
                 p.DirectChoiceLabels = (block.DirectChoiceLabels ?? new List<string>()).Where(x => !string.IsNullOrWhiteSpace(x)).Distinct().Take(10).ToList();
                 p.ChoiceLabelSource = block.ChoiceLabelSource ?? string.Empty;
                 p.MatchingLeftTexts = (block.MatchingLeftTexts ?? new List<string>()).Where(x => !string.IsNullOrWhiteSpace(x)).Take(20).ToList();

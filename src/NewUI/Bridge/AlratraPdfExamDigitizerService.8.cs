@@ -544,11 +544,11 @@ public sealed partial class AlratraPdfExamDigitizerService
 
         Match m = Regex.Match(t, "^(?:문제|문항)\\s*(?<no>\\d{1,3})\\s*(?:번)?\\s*[:：\\.]?\\s*(?:\\S+)?", RegexOptions.IgnoreCase);
         if (!m.Success) m = Regex.Match(t, "^(?<no>\\d{1,3})\\s*번\\s*[:：\\.]?\\s*(?:\\S+)?", RegexOptions.IgnoreCase);
-        if (!m.Success) m = Regex.Match(t, "^(?<no>\\d{1,3})\\s*\\.\\s*(?:\\S+)?", RegexOptions.IgnoreCase);
+        if (!m.Success) m = Regex.Match(t, "^(?<no>\\d{1,3})\\s*\\.(?!\\d)\\s*(?:\\S+)?", RegexOptions.IgnoreCase);
         if (!m.Success) m = Regex.Match(t, "^(?<no>\\d{1,3})\\s+\\.\\s*(?:\\S+)?", RegexOptions.IgnoreCase);
-        // A number followed by a space needs a Korean or Latin letter next, so lines like "3 4 5"
-        // from tables do not count as question numbers.
-        if (!m.Success) m = Regex.Match(t, "^(?<no>\\d{1,3})\\s+(?:다음|빈칸|계산|그림|보기|옳|알맞|구하|무엇|어느|[가-힣A-Za-z])", RegexOptions.IgnoreCase);
+        // A number followed by a space needs a question cue word next, so lines like "3 4 5"
+        // from tables or a choice such as "3 kg" do not count as question numbers.
+        if (!m.Success) m = Regex.Match(t, "^(?<no>\\d{1,3})\\s+(?:다음|빈칸|계산|그림|보기|옳|알맞|구하|무엇|어느)", RegexOptions.IgnoreCase);
         if (!m.Success && Regex.IsMatch(t, "^\\d{1,3}$"))
         {
             m = Regex.Match(t, "^(?<no>\\d{1,3})$");
@@ -730,8 +730,9 @@ public sealed partial class AlratraPdfExamDigitizerService
     /// <summary>
     /// Reference, descriptive and short-answer wording is checked first and wins. After that, a
     /// value counts as an objective answer if it starts with a circled number, with a digit 1 to 5
-    /// followed by a space, period, parenthesis or the end, with a letter A to E in the same way,
-    /// or with a Korean ordinal marker. Examples: "③" and "2)" are true, "12" is false.
+    /// followed by a space, period, parenthesis or the end, with a letter A to E or a Korean
+    /// ordinal marker in the same way, or with a circled Korean marker. Examples: "③" and "2)"
+    /// are true, "12" and "나무" are false.
     /// </summary>
     private static bool IsObjectiveAnswerHint(string answer)
     {
@@ -756,7 +757,7 @@ public sealed partial class AlratraPdfExamDigitizerService
         {
             return true;
         }
-        if (Regex.IsMatch(t, "^[㉠㉡㉢㉣㉤ㄱ-ㅁ가-마]"))
+        if (Regex.IsMatch(t, "^(?:[㉠㉡㉢㉣㉤]|[ㄱ-ㅁ가나다라마](?:\\s|$|[\\.\\)]))"))
         {
             return true;
         }

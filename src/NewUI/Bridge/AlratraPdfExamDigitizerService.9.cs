@@ -285,12 +285,12 @@ namespace Admin.NewUI.Bridge
                 }
 
                 // Fallback for tables whose items run together. With whitespace collapsed, each
-                // answer must be followed directly by the next "number." token or by the end of
-                // the section.
+                // answer must be followed directly, with or without a space, by the next "number."
+                // token or by the end of the section.
                 if (map.Count < 3)
                 {
                     string flat = Regex.Replace(section, @"\s+", " ");
-                    foreach (Match m in Regex.Matches(flat, @"(?<!\d)(0?[1-9]|[1-9]\d)\s*[\.\)]\s*([①②③④⑤⑥⑦⑧⑨⑩]|10|[1-9]|[A-Ja-j])(?=\s+(?:0?[1-9]|[1-9]\d)\s*[\.\)]|\s*$)"))
+                    foreach (Match m in Regex.Matches(flat, @"(?<!\d)(0?[1-9]|[1-9]\d)\s*[\.\)]\s*([①②③④⑤⑥⑦⑧⑨⑩]|10|[1-9]|[A-Ja-j])(?=\s*(?:0?[1-9]|[1-9]\d)\s*[\.\)]|\s*$)"))
                     {
                         if (!int.TryParse(m.Groups[1].Value, out int no)) continue;
                         if (no <= 0 || no > expected) continue;

@@ -471,17 +471,17 @@ namespace Admin.NewUI.Bridge
             if (bytes == null || bytes.Length == 0) return string.Empty;
             // The decoders are tried in order and the first one that produces non-blank text wins.
             // The strict UTF-8 decoder throws on invalid byte sequences, and the catch moves on to
-            // the next one. A leading byte-order mark and zero-width spaces are removed from the
-            // winning text.
+            // the legacy Korean code page, then the system default and lenient UTF-8. A leading
+            // byte-order mark and zero-width spaces are removed from the winning text.
             var encodings = new List<Encoding>
             {
-                new UTF8Encoding(false, true),
-                Encoding.UTF8,
-                Encoding.Default
+                new UTF8Encoding(false, true)
             };
             // This code page is added only when the runtime can supply it. If it cannot,
             // GetEncoding throws and the list goes on without it.
             try { encodings.Add(Encoding.GetEncoding(949)); } catch { }
+            encodings.Add(Encoding.Default);
+            encodings.Add(Encoding.UTF8);
             foreach (var encoding in encodings)
             {
                 try

@@ -66,12 +66,13 @@ namespace Admin.NewUI.Bridge
         /// </summary>
         private static string StorePath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "aiclass", "saved_quiz.json");
 
-        public static List<AlratraSavedQuizItem> Load()
+        public static List<AlratraSavedQuizItem> Load(bool throwOnError = false)
         {
             try
             {
-                // A missing file and a file that cannot be read or parsed both produce an empty
-                // list, so callers cannot tell the two apart.
+                // A missing file gives an empty list. So does a file that cannot be read or
+                // parsed, unless throwOnError is set: Add, Update and Delete set it, so such a
+                // file is left as it is instead of being overwritten with only the new change.
                 if (!File.Exists(StorePath)) return new List<AlratraSavedQuizItem>();
                 string raw = File.ReadAllText(StorePath);
                 var list = JsonSerializer.Deserialize<List<AlratraSavedQuizItem>>(raw) ?? new List<AlratraSavedQuizItem>();
@@ -79,7 +80,7 @@ namespace Admin.NewUI.Bridge
                 // saves anything.
                 return list.Where(x => x != null && !string.IsNullOrWhiteSpace(x.Html)).ToList();
             }
-            catch
+            catch when (throwOnError == false)
             {
                 return new List<AlratraSavedQuizItem>();
             }
@@ -95,7 +96,7 @@ namespace Admin.NewUI.Bridge
 
             item.Title = NormalizeSaveTitle(item.Title, ResolveFallbackTitle(item));
 
-            var list = Load();
+            var list = Load(true);
             // With an ActivityId, any entry with the same Id or the same trimmed ActivityId
             // (case-sensitive) is removed, so saving the same activity again replaces the older
             // copy instead of adding a second one.
@@ -125,7 +126,7 @@ namespace Admin.NewUI.Bridge
         {
             if (item == null || string.IsNullOrWhiteSpace(item.Id)) return;
             item.Title = NormalizeSaveTitle(item.Title, ResolveFallbackTitle(item));
-            var list = Load();
+            var list = Load(true);
             int index = list.FindIndex(x => string.Equals(x.Id, item.Id, StringComparison.OrdinalIgnoreCase));
             if (index < 0) list.Insert(0, item);
             else list[index] = item;
@@ -137,7 +138,7 @@ namespace Admin.NewUI.Bridge
         {
             // An Id with no match still rewrites the file with the list unchanged.
             if (string.IsNullOrWhiteSpace(id)) return;
-            var list = Load();
+            var list = Load(true);
             list.RemoveAll(x => string.Equals(x.Id, id, StringComparison.OrdinalIgnoreCase));
             SaveAll(list);
         }
