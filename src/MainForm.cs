@@ -38,7 +38,7 @@ namespace Admin
     {
 
         #region winform 초기창 노멀로 보이게 하기
-        protected override bool DoubleBuffered { get; set; } = true;
+        protected override bool DoubleBuffered { get => base.DoubleBuffered; set => base.DoubleBuffered = value; }
         #endregion
 
         public static readonly string MBOXCAPTION = prideLin.Program.programName;
@@ -373,7 +373,7 @@ namespace Admin
             }
             catch (Exception ex)
             {
-
+                NotificationForm.ShowNotification("사용자 접속 대기를 시작할 수 없습니다.\n다시 시도해 주세요.", Location);
             }
             finally
             {
@@ -677,7 +677,7 @@ namespace Admin
 
             string fileDestPath = Path.Combine(CONTENTSTORE, bytefind1);
 
-            File.Copy(file_path, fileDestPath);
+            File.Copy(file_path, fileDestPath, true);
 
             string file_args_name_path1 = bytefind1.Substring(0, bytefind1.LastIndexOf('.'));
 

@@ -180,6 +180,22 @@ namespace Admin.Tests
                     b.Enabled = false;
                     using (Bitmap bmp = Draw(b))
                         Assert.True(Any(bmp, new Rectangle(60, 0, 1, 3), Color.FromArgb(150, 158, 174), 20));
+
+                    // A disabled 48px icon is drawn in the 22px icon box.
+                    b.Text = "";
+                    using (Bitmap plain = Draw(b))
+                    {
+                        var icon = new Bitmap(48, 48);
+                        using (Graphics g = Graphics.FromImage(icon))
+                            g.Clear(Color.Black);
+                        b.Image = icon;
+                        using (Bitmap bmp = Draw(b))
+                        {
+                            var drawn = Enumerable.Range(0, bmp.Width * bmp.Height).Select(i => new Point(i % bmp.Width, i / bmp.Width)).Where(p => !Near(bmp.GetPixel(p.X, p.Y), plain.GetPixel(p.X, p.Y), 30)).ToList();
+                            int w = drawn.Max(p => p.X) - drawn.Min(p => p.X) + 1, h = drawn.Max(p => p.Y) - drawn.Min(p => p.Y) + 1;
+                            Assert.True(w <= 22 && h <= 22, w + "x" + h);
+                        }
+                    }
                     f.Close();
                 }
             });

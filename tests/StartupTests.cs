@@ -53,6 +53,8 @@ namespace Admin.Tests
             Directory.CreateDirectory(Path.Combine(store, "음악"));
             string content = Path.Combine(DATA, "0007-수학.clf");
             MakeContent(content);
+            // A copy left in the store by an earlier import is replaced.
+            File.WriteAllText(Path.Combine(store, "수학.clf"), "earlier copy");
             ProcessStartInfo psi = new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Admin.Tests.exe")}\" \"{content}\" \"{store}\"") { UseShellExecute = false, RedirectStandardError = true };
             using (Process start = Process.Start(psi))
             {

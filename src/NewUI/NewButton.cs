@@ -354,9 +354,10 @@ namespace Admin.NewUI
 
             if (!Enabled)
             {
-                // This overload takes only a position, so unlike the enabled branch it is given no
-                // target size.
-                ControlPaint.DrawImageDisabled(g, Image, iconRect.X, iconRect.Y, baseBtn);
+                // This overload takes only a position, so the image is first scaled to the icon
+                // box that the enabled branch draws into.
+                using (var icon = new Bitmap(Image, iconRect.Size))
+                    ControlPaint.DrawImageDisabled(g, icon, iconRect.X, iconRect.Y, baseBtn);
             }
             else
             {
