@@ -245,14 +245,14 @@ namespace Admin.NewUI.Bridge
     /// <summary>
     /// True when the collapsed text starts with the question number, optionally after one leading
     /// zero, followed by an optional period, bracket or colon, or by the Korean counter suffix. For
-    /// no=7, "07." and "7)" both match. A number of zero or less, or blank text, always gives
-    /// false.
+    /// no=7, "07." and "7)" both match, and "12" does not for no=1. A number of zero or less, or
+    /// blank text, always gives false.
     /// </summary>
     private static bool HasCanonicalQuestionAnchor(string text, int questionNo)
     {
         if (questionNo <= 0 || string.IsNullOrWhiteSpace(text)) return false;
         string clean = Regex.Replace(text, "\\s+", " ").Trim();
-        return Regex.IsMatch(clean, "^\\s*0?" + questionNo + "\\s*[\\.\\)\\]:：]?\\s*") ||
+        return Regex.IsMatch(clean, "^\\s*0?" + questionNo + "(?!\\d)\\s*[\\.\\)\\]:：]?\\s*") ||
                Regex.IsMatch(clean, "^\\s*" + questionNo + "번\\s*");
     }
     

@@ -376,7 +376,7 @@ namespace Admin.NewUI.Bridge
 
             // 페이지 상단 타이틀 + 출제번호 모음은 DB 패턴 판단 대상이 아니다.
             // 예: "... 출제 : 1 2 3 4 5" 가 Q1의 정답 예시로 잡히는 문제 차단.
-            if (Regex.IsMatch(text, @"(?:출제\s*:\s*)?(?:0?\d{1,2}\s*){3,}$")) return false;
+            if (Regex.IsMatch(text, @"(?:출제\s*:\s*)?(?:(?<!\d)0?\d{1,2}(?!\d)\s*){3,}$")) return false;
             // Example: "1학기 중간고사 수학" has a title word and no cue word, so it is rejected, while a
             // block ending "알맞은 것은?" passes this check.
             if (Regex.IsMatch(text, @"(?:중간고사|기말고사|단원평가|빠른\s*정답|해설\s*출제)") && !Regex.IsMatch(text, @"(무엇|어느|알맞|고르|구하|쓰|표|값|개수|크기|비교|계산|풀이|입니까|인가요|하시오|하세요|\?)"))
@@ -849,7 +849,7 @@ namespace Admin.NewUI.Bridge
             if (LooksLikeQuestionContinuationLineForChoiceInference(s)) return false;
 
             // 선택기호가 살아 있으면 크게 인정
-            if (Regex.IsMatch(s, @"^(?:[①②③④⑤⑥⑦⑧⑨⑩㉠-㉭]|[\(（]?[1-9][\)）\.]|[ㄱ-ㅁ가나다라마A-Ea-e][\)）\.]?)\s*\S+"))
+            if (Regex.IsMatch(s, @"^(?:[①②③④⑤⑥⑦⑧⑨⑩㉠-㉭]|[\(（]?[1-9][\)）\.]|[ㄱ-ㅁ가나다라마A-Ea-e][\)）\.])\s*\S+"))
                 return true;
 
             // "(가) 공기", "다 이산화탄소" 처럼 선택기호가 깨진 짧은 어구형

@@ -737,15 +737,16 @@ public sealed partial class AlratraPdfExamDigitizerService
                 try
                 {
                     imagesObj = method.Invoke(null, args);
+                    // Only the first image is saved, which is the selected page when the method has
+                    // a page selector. It is saved before the arguments are disposed, since a
+                    // stream overload reads the PDF stream while its images are enumerated.
+                    if (TrySaveFirstSkBitmapAsPng(imagesObj, outFile))
+                        return true;
                 }
                 finally
                 {
                     TryDisposeInvocationArgs(disposableArgs);
                 }
-                // Only the first image is saved, which is the selected page when the method has a
-                // page selector.
-                if (TrySaveFirstSkBitmapAsPng(imagesObj, outFile))
-                    return true;
             }
             catch
             {

@@ -61,7 +61,9 @@ namespace Admin.NewUI.Bridge
                            "-PdfPath \"" + pdfPath + "\" -OutputDir \"" + workDir + "\" -OutputPath \"" + outputPath + "\" " +
                            "-MaxPages " + Math.Max(1, maxPages).ToString() + " -Dpi " + Math.Max(96, dpi).ToString();
 
-                if (!RunProcess(powerShell, args, Path.GetTempPath(), 60000)) return result;
+                bool ran = RunProcess(powerShell, args, Path.GetTempPath(), 60000);
+                try { File.Delete(scriptPath); } catch { }
+                if (!ran) return result;
 
                 // The page list comes from the TSV the script writes ("page<TAB>file" for each page
                 // it rendered in this run), so earlier runs' pages, _ocr and probe PNGs and the

@@ -15,6 +15,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -205,10 +206,14 @@ namespace Admin.NewUI.Bridge
                 // parameters.
                 string argPart = "-NoLogo -NoProfile -NonInteractive -WindowStyle Hidden -ExecutionPolicy Bypass -File \"" + scriptPath + "\" -ListPath \"" + listPath + "\" -OutputPath \"" + outputPath + "\"";
                 bool ok = RunProcess(powerShell, argPart, Path.GetTempPath(), 45000);
-                if (!ok || !File.Exists(outputPath)) return lines;
+                string[] output = ok && File.Exists(outputPath) ? File.ReadAllLines(outputPath, Encoding.UTF8) : null;
+                // The script, the page list and the recognized text are removed once read.
+                foreach (string temp in new[] { scriptPath, listPath, outputPath })
+                    try { File.Delete(temp); } catch { }
+                if (output == null) return lines;
 
                 List<string> statusLines = new List<string>();
-                foreach (string raw in File.ReadAllLines(outputPath, Encoding.UTF8))
+                foreach (string raw in output)
                 {
                     if (string.IsNullOrWhiteSpace(raw)) continue;
                     // Lines starting with # are status records written by the script's Add-Status,
@@ -220,16 +225,17 @@ namespace Admin.NewUI.Bridge
                     }
                     // Data rows hold six tab-separated fields: page number, left, top, width,
                     // height and base64 UTF-8 text; rows with fewer fields or a non-numeric page
-                    // are skipped, and unparsable coordinates fall back to 0.
+                    // are skipped, and unparsable coordinates fall back to 0. The script writes the
+                    // coordinates with a dot, so they are read in the invariant culture.
                     string[] parts = raw.Split('\t');
                     int pageNo;
                     if (parts.Length >= 6 && int.TryParse(parts[0], out pageNo))
                     {
                         float left; float top; float width; float height;
-                        if (!float.TryParse(parts[1], out left)) left = 0;
-                        if (!float.TryParse(parts[2], out top)) top = 0;
-                        if (!float.TryParse(parts[3], out width)) width = 0;
-                        if (!float.TryParse(parts[4], out height)) height = 0;
+                        if (!float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out left)) left = 0;
+                        if (!float.TryParse(parts[2], NumberStyles.Float, CultureInfo.InvariantCulture, out top)) top = 0;
+                        if (!float.TryParse(parts[3], NumberStyles.Float, CultureInfo.InvariantCulture, out width)) width = 0;
+                        if (!float.TryParse(parts[4], NumberStyles.Float, CultureInfo.InvariantCulture, out height)) height = 0;
                         // The script base64-encodes the text so tabs or other characters inside it
                         // cannot break the tab-separated row; a failed decode gives an empty
                         // string and the row is dropped.
@@ -600,8 +606,8 @@ namespace Admin.NewUI.Bridge
 
         /// <summary>
         /// Crops a full-width horizontal band between top and bottom, minus side margins, into a
-        /// PNG data-URL asset. It returns null when loading or cropping fails or when the PNG is
-        /// larger than MaxDataUrlLength bytes.
+        /// PNG data-URL asset. It returns null when loading or cropping fails or when the data URL
+        /// is longer than MaxDataUrlLength characters.
         /// </summary>
         private static AlratraQuizImageAsset CropImageToAsset(string imagePath, string id, string title, int top, int bottom, string sourcePage)
         {
@@ -623,10 +629,10 @@ namespace Admin.NewUI.Bridge
                     {
                         crop.Save(ms, ImageFormat.Png);
                         byte[] bytes = ms.ToArray();
-                        // The limit is checked against the raw PNG byte count, before base64
-                        // encoding.
-                        if (bytes.Length > MaxDataUrlLength) return null;
-                        return new AlratraQuizImageAsset { Id = id, Title = title, DataUrl = "data:image/png;base64," + Convert.ToBase64String(bytes), Width = crop.Width, Height = crop.Height, SourcePage = sourcePage };
+                        // The limit is checked against the data URL, as the other image assets are.
+                        string dataUrl = "data:image/png;base64," + Convert.ToBase64String(bytes);
+                        if (dataUrl.Length > MaxDataUrlLength) return null;
+                        return new AlratraQuizImageAsset { Id = id, Title = title, DataUrl = dataUrl, Width = crop.Width, Height = crop.Height, SourcePage = sourcePage };
                     }
                 }
             }

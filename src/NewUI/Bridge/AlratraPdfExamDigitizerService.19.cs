@@ -374,12 +374,13 @@ public sealed partial class AlratraPdfExamDigitizerService
 
     /// <summary>
     /// /DeviceGray is read as 1 byte per pixel and every other colour space as 3 bytes, R then G
-    /// then B. A 2x2 gray image needs at least 4 bytes, and a 2x2 RGB image needs 12. Extra bytes
-    /// are ignored.
+    /// then B; /DeviceCMYK, with 4 samples a pixel, is not read and gives null. A 2x2 gray image
+    /// needs at least 4 bytes, and a 2x2 RGB image needs 12. Extra bytes are ignored.
     /// </summary>
     private static byte[]? TryBuildPng(byte[] decoded, int width, int height, string colorSpace)
     {
         var isGray = string.Equals(colorSpace, "/DeviceGray", StringComparison.OrdinalIgnoreCase);
+        if (string.Equals(colorSpace, "/DeviceCMYK", StringComparison.OrdinalIgnoreCase)) return null;
         var channels = isGray ? 1 : 3;
         if (decoded.Length < width * height * channels)
         {

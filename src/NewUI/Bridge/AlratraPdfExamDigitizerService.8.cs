@@ -631,7 +631,11 @@ public sealed partial class AlratraPdfExamDigitizerService
         foreach (var raw in keyLines)
         {
             // Example: "5. ③" gives no 5 with answer "③". A later line with the same number
-            // overwrites the earlier entry in this pass.
+            // overwrites the earlier entry in this pass. A line of several pairs, such as
+            // "1. ③ 2. ④", is left to the pair parser below.
+            var linePairs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            ParsePdfAnswerKeyPairs(raw, linePairs);
+            if (linePairs.Count >= 2) continue;
             var m = Regex.Match(raw, "^(?<no>\\d{1,3})\\s*(?:번)?\\s*[:：\\.)\\-]?\\s*(?<ans>.*)$", RegexOptions.IgnoreCase);
             if (m.Success && int.TryParse(m.Groups["no"].Value, out int no) && no > 0 && no <= expected)
             {

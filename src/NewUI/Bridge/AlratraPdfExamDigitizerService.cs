@@ -389,11 +389,12 @@ namespace Admin.NewUI.Bridge
         {
             var result = new AlratraPdfDigitizeResult();
             if (string.IsNullOrWhiteSpace(filePath) || !File.Exists(filePath)) return result;
+            // A new GUID-named folder is created for each call, so two imports running at the
+            // same time never write to the same PNG. It is removed when the call ends: the page
+            // images are kept as data URLs and the OCR text in the result.
+            string tempDir = Path.Combine(Path.GetTempPath(), "alratra_answer_key_image_" + Guid.NewGuid().ToString("N"));
             try
             {
-                // A new GUID-named folder is created for each call, so two imports running at the
-                // same time never write to the same PNG.
-                string tempDir = Path.Combine(Path.GetTempPath(), "alratra_answer_key_image_" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(tempDir);
                 string target = Path.Combine(tempDir, "answer_key_image_001.png");
                 // The source image is flattened onto white and saved as PNG, so OCR and rendering
@@ -454,6 +455,10 @@ namespace Admin.NewUI.Bridge
                     file = Path.GetFileName(filePath),
                     error = ex.Message
                 });
+            }
+            finally
+            {
+                try { if (Directory.Exists(tempDir)) Directory.Delete(tempDir, true); } catch { }
             }
             return result;
         }
