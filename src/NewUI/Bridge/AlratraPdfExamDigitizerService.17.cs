@@ -72,7 +72,7 @@ namespace Admin.NewUI.Bridge
                 // winpdf_page_010), and Take caps the count at maxPages again.
                 var files = (File.Exists(outputPath) ? File.ReadAllLines(outputPath) : new string[0])
                     .Select(x => x.Split('\t').Last().Trim())
-                    .Where(x => x.Length > 0 && File.Exists(x))
+                    .Where(File.Exists)
                     .OrderBy(x => x, StringComparer.OrdinalIgnoreCase)
                     .Take(maxPages)
                     .ToList();
