@@ -220,13 +220,13 @@ namespace Admin.NewUI.Bridge
                 {
                     if (!quickObjective.ContainsKey(no)) continue;
                     profiles.TryGetValue(no, out var cur);
-                    string cur0 = cur == null ? string.Empty : (cur.QuestionType ?? string.Empty);
-                    string detection0 = cur == null ? string.Empty : (cur.DetectionSource ?? string.Empty);
+                    string currentType = cur == null ? string.Empty : (cur.QuestionType ?? string.Empty);
+                    string currentSource = cur == null ? string.Empty : (cur.DetectionSource ?? string.Empty);
                     // Visually detected profiles and O/X, multiple-select and essay types keep
                     // their current form. Anything else in the run is replaced, keeping its block
                     // lines.
-                    if (detection0.StartsWith("visual", StringComparison.OrdinalIgnoreCase)) continue;
-                    if (cur0 == "ox" || cur0 == "ox_group" || cur0 == "multiple_select" || cur0 == "essay") continue;
+                    if (currentSource.StartsWith("visual", StringComparison.OrdinalIgnoreCase)) continue;
+                    if (currentType == "ox" || currentType == "ox_group" || currentType == "multiple_select" || currentType == "essay") continue;
 
                     profiles[no] = new PdfAnswerSheetQuestionProfile
                     {

@@ -35,7 +35,7 @@ namespace Admin.NewUI.Bridge
             {
                 return source;
             }
-            // UPDATED: 답지 PDF 한 줄 객체 복원 보정 - 다른 컬럼 영역 글자 조각이 합쳐지는 문제 방지.
+            // 답지 PDF 한 줄 객체 복원 보정 - 다른 컬럼 영역 글자 조각이 합쳐지는 문제 방지.
             List<PdfAnswerObjectPart> parts = source.Parts
                 .Where(p => p != null && p.Item != null && p.Item.X < rightBoundary)
                 .OrderBy(p => p.Item.X)
@@ -85,7 +85,7 @@ namespace Admin.NewUI.Bridge
             {
                 return new List<PdfAnswerObjectRow>();
             }
-            // UPDATED: 문항 순번 답지가 박스 문제로 새지 않도록 양옆 Q 맥락으로 후보를 검증.
+            // 문항 순번 답지가 박스 문제로 새지 않도록 양옆 Q 맥락으로 후보를 검증.
             // 1) 헤더/문구성 raw 후보 제거
             Dictionary<int, PdfAnswerObjectRow> best = candidateRows
                 .Where(kv => kv.Value != null && kv.Value.Count > 0)
@@ -232,7 +232,7 @@ namespace Admin.NewUI.Bridge
                     double prevRight = prev.X + Math.Max(0, prev.Width);
                     double gap = part.Item.X - prevRight;
                     double th = Math.Max(6, Math.Max(prev.FontSize, part.Item.FontSize));
-                    // UPDATED: 유사로 답지(2열)처럼 한 줄 안에 큰 공백이 있으면 서로 다른 답란 객체로 분리.
+                    // 유사로 답지(2열)처럼 한 줄 안에 큰 공백이 있으면 서로 다른 답란 객체로 분리.
                     bool hardSplit = gap > Math.Max(42, th * 4.5);
                     if (hardSplit && current.Count > 0)
                     {

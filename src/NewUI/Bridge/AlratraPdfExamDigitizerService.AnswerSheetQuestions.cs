@@ -206,7 +206,7 @@ namespace Admin.NewUI.Bridge
     /// </summary>
     private static string SelectAnswerSheetCanonicalText(AlratraQuizQuestion source, PdfAnswerSheetQuestionProfile profile)
     {
-        // v10.0 가드: 새 스키마 엔진이 만든 canonicalText는 최신 정제 경로의 산출물이다.
+        // 새 스키마 엔진이 만든 canonicalText는 최신 정제 경로의 산출물이다.
         // 분석패널/미리보기/정답지생성을 서로 다른 텍스트로 만들지 않기 위해 프로필을 우선한다.
         string profileText = (profile?.CanonicalText ?? string.Empty).Trim();
         string sourceText = (source?.Text ?? string.Empty).Trim();
@@ -268,7 +268,7 @@ namespace Admin.NewUI.Bridge
         // below would not match.
         text = NormalizeKnownPdfMathGlyphs(text);
 
-        // v8.99: PDF 폰트 PUA 기호가 파싱 중 누락되어도 나눗셈/곱셈식 선긋기는
+        // PDF 폰트 PUA 기호가 파싱 중 누락되어도 나눗셈/곱셈식 선긋기는
         // 정답지에서 비우지 않고 원문 쌍을 재추출한다.
         var rawItems = Regex.Matches(text ?? string.Empty, @"(?<!\d)(\d{1,4})\s*([÷×+\-])\s*(\d{1,4})(?!\d)")
             .Cast<Match>()
@@ -513,7 +513,7 @@ namespace Admin.NewUI.Bridge
 
         // '다음 중' 문장이 붙어 있어도 실제 고르는 대상은 하나인 문제가 많다.
         // 예: 아래 결과 길이가 서로 다른 것을 모두 고르시오. = 복수선택 / 다음 중 가장 큰 수는? = 단일선택.
-        // v8.58: '다음 중 몇 번을 덜어내면/뛰어넘어/[] 안 수로 나누면'처럼
+        // '다음 중 몇 번을 덜어내면/뛰어넘어/[] 안 수로 나누면'처럼
         // 숫자 추론 문제에서 '다음 중'만으로 객관식을 선언하던 오판을 수정한다.
         // 실제 보기가 있는 객관식은 기호/번호가 함께 추출되므로, 지시어만으로 변환하지 않는다.
         bool singleChoice = !multiSelect && Regex.IsMatch(compact, "다음중.*고르|어느것|무엇인가요|가장큰것은무엇");

@@ -64,9 +64,9 @@ namespace Admin.NewUI.Bridge
             // Holds the number of the last header so later unnumbered lines attach to it; while it
             // is 0, lines before the first header are dropped.
             int currentNo = 0;
-            foreach (var line0 in lines)
+            foreach (var rawLine in lines)
             {
-                string line = NormalizeExternalAnswerKeyLine(line0);
+                string line = NormalizeExternalAnswerKeyLine(rawLine);
                 if (string.IsNullOrWhiteSpace(line)) continue;
 
                 // Matches a "N번" header with an optional label and a colon, e.g. "3번 답: 12" gives
@@ -220,9 +220,9 @@ namespace Admin.NewUI.Bridge
             var raw = new Dictionary<int, List<string>>();
             bool started = false;
 
-            foreach (var line0 in lines ?? new List<string>())
+            foreach (var rawLine in lines ?? new List<string>())
             {
-                string line = NormalizeExternalAnswerKeyLine(line0);
+                string line = NormalizeExternalAnswerKeyLine(rawLine);
                 if (string.IsNullOrWhiteSpace(line)) continue;
 
                 if (!started)

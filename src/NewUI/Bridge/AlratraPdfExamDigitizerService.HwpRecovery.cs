@@ -372,28 +372,28 @@ namespace Admin.NewUI.Bridge
                 // Answer forms are tried in a fixed order: solution reference, parenthesised ○
                 // group, ㉠-style symbol list, circled digit, and last a comma-separated number
                 // list. The first that matches anywhere in the window is used.
-                var m0 = Regex.Match(row, @"풀이\s*참조", RegexOptions.IgnoreCase);
-                if (m0.Success) answer = m0.Value;
+                var answerMatch = Regex.Match(row, @"풀이\s*참조", RegexOptions.IgnoreCase);
+                if (answerMatch.Success) answer = answerMatch.Value;
                 if (string.IsNullOrWhiteSpace(answer))
                 {
-                    m0 = Regex.Match(row, @"(?:\(\s*\)\s*){0,4}\(\s*(?:○|O|◯)\s*\)(?:\s*\(\s*\)\s*){0,4}", RegexOptions.IgnoreCase);
-                    if (m0.Success) answer = m0.Value;
+                    answerMatch = Regex.Match(row, @"(?:\(\s*\)\s*){0,4}\(\s*(?:○|O|◯)\s*\)(?:\s*\(\s*\)\s*){0,4}", RegexOptions.IgnoreCase);
+                    if (answerMatch.Success) answer = answerMatch.Value;
                 }
                 if (string.IsNullOrWhiteSpace(answer))
                 {
-                    m0 = Regex.Match(row, @"[㉠-㉭](?:\s*[,，]\s*[㉠-㉭])+");
-                    if (m0.Success) answer = m0.Value;
+                    answerMatch = Regex.Match(row, @"[㉠-㉭](?:\s*[,，]\s*[㉠-㉭])+");
+                    if (answerMatch.Success) answer = answerMatch.Value;
                 }
                 if (string.IsNullOrWhiteSpace(answer))
                 {
-                    m0 = Regex.Match(row, @"[①②③④⑤⑥⑦⑧⑨⑩]");
-                    if (m0.Success) answer = m0.Value;
+                    answerMatch = Regex.Match(row, @"[①②③④⑤⑥⑦⑧⑨⑩]");
+                    if (answerMatch.Success) answer = answerMatch.Value;
                 }
                 if (string.IsNullOrWhiteSpace(answer))
                 {
                     // 숫자-쉼표 연속 정답을 마지막으로 탐지합니다.
-                    m0 = Regex.Match(row, @"(?:\d+\s*[,，]\s*){1,}\d+");
-                    if (m0.Success) answer = m0.Value;
+                    answerMatch = Regex.Match(row, @"(?:\d+\s*[,，]\s*){1,}\d+");
+                    if (answerMatch.Success) answer = answerMatch.Value;
                 }
                 if (string.IsNullOrWhiteSpace(answer)) continue;
 

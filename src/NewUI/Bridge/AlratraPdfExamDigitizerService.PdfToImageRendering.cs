@@ -880,9 +880,9 @@ public sealed partial class AlratraPdfExamDigitizerService
     private static void TryDisposeInvocationArgs(object[]? disposableArgs)
     {
         if (disposableArgs == null) return;
-        foreach (var obj in disposableArgs)
+        foreach (var arg in disposableArgs)
         {
-            try { (obj as IDisposable)?.Dispose(); } catch { }
+            try { (arg as IDisposable)?.Dispose(); } catch { }
         }
     }
 

@@ -362,7 +362,7 @@ namespace Admin.NewUI.Bridge
             if (string.IsNullOrWhiteSpace(ans) && globalAnswerKey != null)
             {
                 if (globalAnswerKey.TryGetValue(sourceNo, out var hit)) ans = hit;
-                else if (globalAnswerKey.TryGetValue(index.ToString(), out var hit2)) ans = hit2;
+                else if (globalAnswerKey.TryGetValue(index.ToString(), out var indexHit)) ans = indexHit;
             }
 
             // The answer is resolved through markMap, so answers written as marks, numbers or
