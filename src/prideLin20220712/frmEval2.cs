@@ -198,19 +198,17 @@ namespace prideLin20220712
                 string path = @"C:\Program Files (x86)\CloudPlatForm\ProgramList.xml";
                 XmlDocument document = new XmlDocument();
                 document.Load(path);
-                XmlNodeList elementsByTagName = document.GetElementsByTagName("SW");
-                int num = 0;
+                XmlNodeList programNodes = document.GetElementsByTagName("SW");
                 this.typeList.Add(new { Text = "프로그램을 선택해주세요", Value = "" });
-                foreach (XmlNode node in elementsByTagName)
+                foreach (XmlNode node in programNodes)
                 {
                     // node["DIR"] returns null when that child is absent, so the InnerText access
                     // throws and ends the whole load.
-                    string innerText = node["DIR"].InnerText;
-                    string val = node["TITLE"].InnerText;
-                    string str3 = node["EXE"].InnerText;
-                    string str4 = innerText + @"\" + str3;
-                    this.typeList.Add(new { Text = val, Value = str4 });
-                    num++;
+                    string dir = node["DIR"].InnerText;
+                    string title = node["TITLE"].InnerText;
+                    string exe = node["EXE"].InnerText;
+                    string exePath = dir + @"\" + exe;
+                    this.typeList.Add(new { Text = title, Value = exePath });
                 }
                 this.comboswlist.DataSource = this.typeList;
                 this.comboswlist.DisplayMember = "Text";
@@ -232,20 +230,18 @@ namespace prideLin20220712
                 string path = @"C:\Program Files (x86)\CloudPlatForm\ProgramList.xml";
                 XmlDocument document = new XmlDocument();
                 document.Load(path);
-                XmlNodeList elementsByTagName = document.GetElementsByTagName("SW");
-                int num = 0;
-                foreach (XmlNode node in elementsByTagName)
+                XmlNodeList programNodes = document.GetElementsByTagName("SW");
+                foreach (XmlNode node in programNodes)
                 {
-                    string item = node["TITLE"].InnerText;
-                    string innerText = node["DIR"].InnerText;
-                    string str3 = node["EXE"].InnerText;
-                    string str4 = innerText + @"\" + str3;
+                    string title = node["TITLE"].InnerText;
+                    string dir = node["DIR"].InnerText;
+                    string exe = node["EXE"].InnerText;
+                    string exePath = dir + @"\" + exe;
                     List<string> list = new List<string> {
-                        item,
-                        str3
+                        title,
+                        exe
                     };
-                    this.comboswlist.Items.Add(str3);
-                    num++;
+                    this.comboswlist.Items.Add(exe);
                 }
             }
             catch (Exception)
@@ -261,8 +257,8 @@ namespace prideLin20220712
         public void LoadDirectory()
         {
             string folderPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
-            string lang = Program.programName + " 공유폴더" + @"\" + "받은파일";
-            this.mDir = Path.Combine(folderPath, lang);
+            string receivedFolder = Program.programName + " 공유폴더" + @"\" + "받은파일";
+            this.mDir = Path.Combine(folderPath, receivedFolder);
             if (!Directory.Exists(this.mDir + @"\" + "평가폴더"))
             {
                 WinFormsApp17.NotificationForm.ShowNotification("과제가 존재하지 않습니다.", this.Location);
@@ -288,14 +284,14 @@ namespace prideLin20220712
         {
             try
             {
-                foreach (string str in Directory.GetDirectories(dir))
+                foreach (string subDir in Directory.GetDirectories(dir))
                 {
-                    DirectoryInfo info = new DirectoryInfo(str);
+                    DirectoryInfo info = new DirectoryInfo(subDir);
                     TreeNode node = td.Nodes.Add(info.Name);
                     node.ImageIndex = 0;
                     node.SelectedImageIndex = 0;
                     node.Tag = info.FullName;
-                    this.LoadSubDirectories(str, node);
+                    this.LoadSubDirectories(subDir, node);
                 }
             }
             catch
