@@ -332,51 +332,51 @@ namespace prideLin20220712
         /// file element with filename, an empty record and an empty detail. Entries whose file is
         /// gone are blanked rather than removed, and SGetxmlList skips entries with an empty
         /// filename. When no sidecar exists, an empty eval root is written first and every file is
-        /// appended. path2 is the tree FullPath, so the sidecar lives at mDir\path2\eval.xml.
+        /// appended. folder is the tree FullPath, so the sidecar lives at mDir\folder\eval.xml.
         /// </summary>
-        private void chk_evalxml(string path2)
+        private void chk_evalxml(string folder)
         {
-            string path = this.mDir + @"\" + path2 + @"\" + "eval.xml";
-            string str2 = this.mDir + @"\" + path2;
+            string path = this.mDir + @"\" + folder + @"\" + "eval.xml";
+            string dir = this.mDir + @"\" + folder;
             if (File.Exists(path))
             {
-                string[] files = Directory.GetFiles(str2);
-                foreach (string str3 in files)
+                string[] files = Directory.GetFiles(dir);
+                foreach (string file in files)
                 {
-                    bool flag = false;
-                    string name = Path.GetFileName(str3).Trim();
+                    bool listed = false;
+                    string name = Path.GetFileName(file).Trim();
                     // The sidecar is reloaded for every file so that entries appended in earlier
                     // passes of this loop are seen and not added twice.
                     XDocument document = XDocument.Load(path);
-                    List<XElement> list2 = document.Root.XPathSelectElements("//eval//file").ToList();
+                    List<XElement> entries = document.Root.XPathSelectElements("//eval//file").ToList();
 
                     if (name != "eval.xml")
                     {
                         // The loop does not stop at the first match, so duplicate filename entries
                         // also count as present.
-                        for (int l = 0; l < list2.Count; l++)
+                        for (int l = 0; l < entries.Count; l++)
                         {
-                            if (list2[l].Element("filename").Value.ToString() == name)
+                            if (entries[l].Element("filename").Value == name)
                             {
-                                flag = true;
+                                listed = true;
                             }
                         }
-                        if (!flag)
+                        if (!listed)
                         {
-                            XmlDocument document3 = new XmlDocument();
-                            document3.Load(path);
-                            XmlNode documentElement = document3.DocumentElement;
+                            XmlDocument xmlDocument = new XmlDocument();
+                            xmlDocument.Load(path);
+                            XmlNode documentElement = xmlDocument.DocumentElement;
 
-                            XmlElement xfile = document3.CreateElement("file");
+                            XmlElement xfile = xmlDocument.CreateElement("file");
 
                             // 요소 생성
-                            XmlElement filename = document3.CreateElement("filename");
+                            XmlElement filename = xmlDocument.CreateElement("filename");
                             filename.InnerText = name;
 
-                            XmlElement record = document3.CreateElement("record");
+                            XmlElement record = xmlDocument.CreateElement("record");
                             record.InnerText = "";
 
-                            XmlElement detail = document3.CreateElement("detail");
+                            XmlElement detail = xmlDocument.CreateElement("detail");
                             detail.InnerText = "";
 
                             xfile.AppendChild(filename);
@@ -385,7 +385,7 @@ namespace prideLin20220712
 
                             documentElement.AppendChild(xfile);
                             // Saved after each append, so the reload on the next pass sees it.
-                            document3.Save(path);
+                            xmlDocument.Save(path);
                         }
                     }
                 }
@@ -393,26 +393,26 @@ namespace prideLin20220712
                 // three fields emptied. For example, after hw1.py is deleted its entry becomes
                 // filename "", record "", detail "". The slot then stays in the file, and a new
                 // file is always appended as a fresh entry.
-                XDocument document2 = XDocument.Load(path);
-                List<XElement> list4 = document2.Root.XPathSelectElements("//eval//file").ToList();
-                for (int k = 0; k < list4.Count; k++)
+                XDocument evalDocument = XDocument.Load(path);
+                List<XElement> evalEntries = evalDocument.Root.XPathSelectElements("//eval//file").ToList();
+                for (int k = 0; k < evalEntries.Count; k++)
                 {
-                    bool flag2 = false;
-                    string[] strArray2 = Directory.GetFiles(str2);
-                    foreach (string str5 in strArray2)
+                    bool present = false;
+                    string[] currentFiles = Directory.GetFiles(dir);
+                    foreach (string file in currentFiles)
                     {
-                        string str6 = Path.GetFileName(str5).Trim();
-                        if (list4[k].Element("filename").Value.ToString() == str6)
+                        string name = Path.GetFileName(file).Trim();
+                        if (evalEntries[k].Element("filename").Value == name)
                         {
-                            flag2 = true;
+                            present = true;
                         }
                     }
-                    if (!flag2)
+                    if (!present)
                     {
-                        list4[k].Element("filename").Value = "";
-                        list4[k].Element("record").Value = "";
-                        list4[k].Element("detail").Value = "";
-                        document2.Save(path);
+                        evalEntries[k].Element("filename").Value = "";
+                        evalEntries[k].Element("record").Value = "";
+                        evalEntries[k].Element("detail").Value = "";
+                        evalDocument.Save(path);
                     }
                 }
             }
@@ -430,14 +430,13 @@ namespace prideLin20220712
                 writer.WriteEndDocument();
                 writer.Flush();
                 writer.Close();
-                string[] strArray = Directory.GetFiles(str2);
-                foreach (string str7 in strArray)
+                string[] files = Directory.GetFiles(dir);
+                foreach (string file in files)
                 {
-                    bool flag3 = false;
-                    string str8 = Path.GetFileName(str7).Trim();
+                    string name = Path.GetFileName(file).Trim();
                     // Every other file, whatever its extension, gets an entry, because the filter
                     // here is only on the exact name eval.xml.
-                    if (str8 != "eval.xml")
+                    if (name != "eval.xml")
                     {
                         XmlDocument document = new XmlDocument();
                         document.Load(path);
@@ -447,7 +446,7 @@ namespace prideLin20220712
 
                         // 요소 생성
                         XmlElement filename = document.CreateElement("filename");
-                        filename.InnerText = str8;
+                        filename.InnerText = name;
 
                         XmlElement record = document.CreateElement("record");
                         record.InnerText = "";
@@ -494,17 +493,17 @@ namespace prideLin20220712
         /// </summary>
         private void SGetFileList(string filePath)
         {
-            string str = this.mDir + @"\" + filePath;
-            List<string> list = new List<string>();
+            string dir = this.mDir + @"\" + filePath;
+            List<string> names = new List<string>();
             try
             {
-                foreach (string str2 in Directory.GetFiles(str))
+                foreach (string file in Directory.GetFiles(dir))
                 {
-                    string item = str2.ToString().Substring(str2.ToString().LastIndexOf(@"\") + 1).Trim();
-                    string str4 = item.ToString().Substring(item.ToString().LastIndexOf(".") + 1).Trim();
-                    if (str4 != "xml")
+                    string name = file.Substring(file.LastIndexOf(@"\") + 1).Trim();
+                    string extension = name.Substring(name.LastIndexOf(".") + 1).Trim();
+                    if (extension != "xml")
                     {
-                        list.Add(item);
+                        names.Add(name);
                     }
                 }
             }
@@ -512,10 +511,10 @@ namespace prideLin20220712
             {
                 Console.WriteLine("오류 발생 : " + exception.Message);
             }
-            foreach (string str5 in list)
+            foreach (string name in names)
             {
                 this.listView1.BeginUpdate();
-                ListViewItem itm = new ListViewItem(new string[] { str5 });
+                ListViewItem itm = new ListViewItem(new string[] { name });
                 this.listView1.Items.Add(itm);
                 this.listView1.EndUpdate();
             }
@@ -558,14 +557,14 @@ namespace prideLin20220712
         /// field is made read-only until btnedit_Click unlocks it. When no entry matches, the boxes
         /// keep their previous contents.
         /// </summary>
-        private void xml_call(string path2)
+        private void xml_call(string folder)
         {
-            string path = this.mDir + @"\" + path2 + @"\" + "eval.xml";
+            string path = this.mDir + @"\" + folder + @"\" + "eval.xml";
             XDocument document = XDocument.Load(path);
             List<XElement> list = document.Root.XPathSelectElements("//eval//file").ToList();
             for (int i = 0; i < list.Count; i++)
             {
-                if (list[i].Element("filename").Value.ToString() == this.EDITTITLENAME)
+                if (list[i].Element("filename").Value == this.EDITTITLENAME)
                 {
                     if (list[i].Element("record").Value == "")
                     {
@@ -1225,7 +1224,7 @@ namespace prideLin20220712
             List<XElement> list = document.Root.XPathSelectElements("//eval//file").ToList();
             for (int i = 0; i < list.Count; i++)
             {
-                if (list[i].Element("filename").Value.ToString() == this.EDITTITLENAME)
+                if (list[i].Element("filename").Value == this.EDITTITLENAME)
                 {
                     list[i].Element("record").Value = this.txtrecord.Text;
                     list[i].Element("detail").Value = this.txtdetail.Text;
