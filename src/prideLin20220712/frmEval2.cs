@@ -605,12 +605,12 @@ namespace prideLin20220712
         {
             try
             {
-                SendMessage(this.ptr, 0x10, IntPtr.Zero, IntPtr.Zero);
+                SendMessage(this.ptr, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
                 Delay(0x7d0);
                 RegistryKey key = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("clfplatform");
-                int num = int.Parse(Convert.ToString(key.GetValue("exe_txt_pid", "0")));
-                string str = "/c taskkill /F /PID " + num.ToString();
-                ProcessStartInfo startInfo = new ProcessStartInfo("cmd.exe", str);
+                int pid = int.Parse(Convert.ToString(key.GetValue("exe_txt_pid", "0")));
+                string arguments = "/c taskkill /F /PID " + pid.ToString();
+                ProcessStartInfo startInfo = new ProcessStartInfo("cmd.exe", arguments);
                 Process process = new Process();
                 startInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 startInfo.CreateNoWindow = true;
@@ -658,25 +658,24 @@ namespace prideLin20220712
         /// </summary>
         private void sampleProgramOpen()
         {
-            string str = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
+            string exeName = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
             string delFile = this.DelFile;
             Process process = new Process();
-            if (str.ToLower() == "pythonw.exe")
+            if (exeName.ToLower() == "pythonw.exe")
             {
                 this.KillProcess(this.txt_pid);
                 this.txt_pid = 0;
                 // For conExe "C:\Py\pythonw.exe" this yields "C:\Py", so the script path becomes
                 // "C:\Py\Lib\idlelib\idle.pyw".
-                string str3 = this.conExe.Substring(0, this.conExe.LastIndexOf(@"\"));
-                string str4 = str3 + @"\Lib\idlelib\idle.pyw";
-                string str5 = delFile;
-                process.StartInfo.FileName = this.conExe + "\" \"" + str4 + "\" \"-i\" \"" + str5;
+                string exeDir = this.conExe.Substring(0, this.conExe.LastIndexOf(@"\"));
+                string idleScript = exeDir + @"\Lib\idlelib\idle.pyw";
+                process.StartInfo.FileName = this.conExe + "\" \"" + idleScript + "\" \"-i\" \"" + delFile;
                 process.StartInfo.Arguments = "\"" + delFile + "\"";
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
                 process.Start();
                 Delay(0xbb8);
             }
-            else if (str.ToLower() == "entry.exe")
+            else if (exeName.ToLower() == "entry.exe")
             {
                 this.txt_pid = 0;
                 process.StartInfo.FileName = this.conExe;
