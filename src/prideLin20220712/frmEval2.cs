@@ -720,15 +720,15 @@ namespace prideLin20220712
             this.procs = Process.GetProcessesByName(processName);
             if (processName == "pythonw")
             {
-                using (Process process = Process.GetProcessById(this.txt_pid))
+                using (Process target = Process.GetProcessById(this.txt_pid))
                 {
-                    foreach (Process process2 in this.procs)
+                    foreach (Process candidate in this.procs)
                     {
-                        if (process2.Id == process.Id)
+                        if (candidate.Id == target.Id)
                         {
                             try
                             {
-                                this.pythonw_ptr2 = process2.MainWindowHandle;
+                                this.pythonw_ptr2 = candidate.MainWindowHandle;
                                 Eval_ptr = this.pythonw_ptr2;
                                 SetParent(this.pythonw_ptr2, this.pnlpython2.Handle);
                                 // Each call adds another SizeChanged subscription, so the docked
@@ -751,15 +751,15 @@ namespace prideLin20220712
                     }
                 }
                 this.procs = Process.GetProcessesByName(processName);
-                using (Process process3 = Process.GetProcessById(this.txt_pid))
+                using (Process target = Process.GetProcessById(this.txt_pid))
                 {
-                    foreach (Process process4 in this.procs)
+                    foreach (Process candidate in this.procs)
                     {
-                        if (process4.Id == process3.Id)
+                        if (candidate.Id == target.Id)
                         {
                             try
                             {
-                                this.pythonw_ptr1 = process4.MainWindowHandle;
+                                this.pythonw_ptr1 = candidate.MainWindowHandle;
                                 Eval_ptr = this.pythonw_ptr1;
                                 SetParent(this.pythonw_ptr1, this.pnlpython1.Handle);
                                 this.pnlpython1.SizeChanged += new EventHandler(this.pnlpython1_Resize);
@@ -781,15 +781,15 @@ namespace prideLin20220712
             }
             else
             {
-                using (Process process5 = Process.GetProcessById(this.txt_pid))
+                using (Process target = Process.GetProcessById(this.txt_pid))
                 {
-                    foreach (Process process6 in this.procs)
+                    foreach (Process candidate in this.procs)
                     {
-                        if (process6.Id == process5.Id)
+                        if (candidate.Id == target.Id)
                         {
                             try
                             {
-                                this.ptr = process6.MainWindowHandle;
+                                this.ptr = candidate.MainWindowHandle;
                                 Eval_ptr = this.ptr;
                                 SetParent(this.ptr, this.panel2.Handle);
                                 this.panel2.SizeChanged += new EventHandler(this.panel2_Resize);
@@ -821,13 +821,12 @@ namespace prideLin20220712
         /// </summary>
         private async void sampleProgramExec(string conExe)
         {
-            string str = conExe.Substring(conExe.LastIndexOf(@"\") + 1);
-            if (str == "arduino.exe")
+            string imageName = conExe.Substring(conExe.LastIndexOf(@"\") + 1);
+            if (imageName == "arduino.exe")
             {
-                str = "javaw.exe";
+                imageName = "javaw.exe";
             }
-            string processName = str.Substring(0, str.LastIndexOf("."));
-            string str3 = processName;
+            string processName = imageName.Substring(0, imageName.LastIndexOf("."));
             if (processName == "arduino")
             {
                 processName = "javaw";
@@ -835,7 +834,7 @@ namespace prideLin20220712
             if (this.txt_pid == 0)
             {
                 this.sampleProgramOpen();
-                this.processSearch(str, processName);
+                this.processSearch(imageName, processName);
             }
             else
             {
@@ -864,15 +863,15 @@ namespace prideLin20220712
             if (processName == "pythonw")
             {
                 this.procs = Process.GetProcessesByName(processName);
-                using (Process process3 = Process.GetProcessById(this.txt_pid))
+                using (Process target = Process.GetProcessById(this.txt_pid))
                 {
-                    foreach (Process process4 in this.procs)
+                    foreach (Process candidate in this.procs)
                     {
-                        if (process4.Id == process3.Id)
+                        if (candidate.Id == target.Id)
                         {
                             try
                             {
-                                this.pythonw_ptr1 = process4.MainWindowHandle;
+                                this.pythonw_ptr1 = candidate.MainWindowHandle;
                                 Eval_ptr = this.pythonw_ptr1;
                                 SetParent(this.pythonw_ptr1, this.pnlpython1.Handle);
                                 this.pnlpython1.SizeChanged += new EventHandler(this.pnlpython1_Resize);
@@ -894,15 +893,15 @@ namespace prideLin20220712
             }
             else
             {
-                using (Process process5 = Process.GetProcessById(this.txt_pid))
+                using (Process target = Process.GetProcessById(this.txt_pid))
                 {
-                    foreach (Process process6 in this.procs)
+                    foreach (Process candidate in this.procs)
                     {
-                        if (process6.Id == process5.Id)
+                        if (candidate.Id == target.Id)
                         {
                             try
                             {
-                                this.ptr = process6.MainWindowHandle;
+                                this.ptr = candidate.MainWindowHandle;
                                 Eval_ptr = this.ptr;
                                 SetParent(this.ptr, this.panel2.Handle);
                                 this.panel2.SizeChanged += new EventHandler(this.panel2_Resize);
@@ -1063,13 +1062,12 @@ namespace prideLin20220712
                         try
                         {
                             Delay(0x3e8);
-                            string str = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
-                            if (str == "arduino.exe")
+                            string imageName = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
+                            if (imageName == "arduino.exe")
                             {
-                                str = "javaw.exe";
+                                imageName = "javaw.exe";
                             }
-                            string processName = str.Substring(0, str.LastIndexOf("."));
-                            string str3 = processName;
+                            string processName = imageName.Substring(0, imageName.LastIndexOf("."));
                             if (processName == "arduino")
                             {
                                 processName = "javaw";
@@ -1077,21 +1075,21 @@ namespace prideLin20220712
                             // txt_pid is reset before each pass, so the PID always comes from this
                             // pass's tasklist output.
                             this.txt_pid = 0;
-                            this.cmd_msg(str);
+                            this.cmd_msg(imageName);
                             Delay(0xbb8);
-                            this.SplitTxt(str);
+                            this.SplitTxt(imageName);
                             this.procs = Process.GetProcessesByName(processName);
                             if (!(processName == "pythonw"))
                             {
-                                using (Process process = Process.GetProcessById(this.txt_pid))
+                                using (Process target = Process.GetProcessById(this.txt_pid))
                                 {
-                                    foreach (Process process2 in this.procs)
+                                    foreach (Process candidate in this.procs)
                                     {
-                                        if (process2.Id == process.Id)
+                                        if (candidate.Id == target.Id)
                                         {
                                             try
                                             {
-                                                this.tptr = process2.MainWindowHandle;
+                                                this.tptr = candidate.MainWindowHandle;
                                                 SetParent(this.tptr, this.panel2.Handle);
                                                 this.panel2.SizeChanged += new EventHandler(this.panel2_Resize);
                                                 this.panel2_Resize(new object(), new EventArgs());
@@ -1326,18 +1324,17 @@ namespace prideLin20220712
             {
                 try
                 {
-                    string str = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
-                    if (str == "arduino.exe")
+                    string imageName = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
+                    if (imageName == "arduino.exe")
                     {
-                        str = "javaw.exe";
+                        imageName = "javaw.exe";
                     }
-                    string processName = str.Substring(0, str.LastIndexOf("."));
-                    string str3 = processName;
+                    string processName = imageName.Substring(0, imageName.LastIndexOf("."));
                     if (processName == "arduino")
                     {
                         processName = "javaw";
                     }
-                    this.reprocessSearch(str, processName);
+                    this.reprocessSearch(imageName, processName);
                 }
                 catch
                 {
@@ -1535,18 +1532,17 @@ namespace prideLin20220712
             {
                 try
                 {
-                    string str = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
-                    if (str == "arduino.exe")
+                    string imageName = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
+                    if (imageName == "arduino.exe")
                     {
-                        str = "javaw.exe";
+                        imageName = "javaw.exe";
                     }
-                    string processName = str.Substring(0, str.LastIndexOf("."));
-                    string str3 = processName;
+                    string processName = imageName.Substring(0, imageName.LastIndexOf("."));
                     if (processName == "arduino")
                     {
                         processName = "javaw";
                     }
-                    this.reprocessSearch(str, processName);
+                    this.reprocessSearch(imageName, processName);
                 }
                 catch
                 {
