@@ -938,47 +938,47 @@ namespace prideLin20220712
             {
                 string folderPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
                 string path = Path.Combine(folderPath, "CloudPlatForm", "txtPid.txt");
-                string[] strArray = File.ReadAllLines(path);
-                int num = 0;
-                foreach (string str2 in strArray)
+                string[] lines = File.ReadAllLines(path);
+                int lineIndex = 0;
+                foreach (string line in lines)
                 {
-                    string lang;
+                    string compact;
                     if (bookPath == "pythonw.exe")
                     {
-                        if (num == 2)
+                        if (lineIndex == 2)
                         {
-                            lang = str2.Replace(" ", "");
-                            this.txt_pid = int.Parse(lang.Substring(lang.LastIndexOf(":") + 1));
+                            compact = line.Replace(" ", "");
+                            this.txt_pid = int.Parse(compact.Substring(compact.LastIndexOf(":") + 1));
                             RegistryKey key = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("clfplatform");
                             key.SetValue("exe_txt_pid", this.txt_pid);
                             RegistryKey key2 = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("clfplatform");
                             key2.SetValue("cloud_txt_pid", 0);
                         }
-                        if (num == 8)
+                        if (lineIndex == 8)
                         {
-                            lang = str2.Replace(" ", "");
-                            this.txt_pid_pythonw = int.Parse(lang.Substring(lang.LastIndexOf(":") + 1));
+                            compact = line.Replace(" ", "");
+                            this.txt_pid_pythonw = int.Parse(compact.Substring(compact.LastIndexOf(":") + 1));
                             RegistryKey key3 = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("clfplatform");
                             key3.SetValue("exe_txt_pid_python", this.txt_pid_pythonw);
                             RegistryKey key4 = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("clfplatform");
                             key4.SetValue("cloud_txt_pid", 0);
                             break;
                         }
-                        num++;
+                        lineIndex++;
                     }
                     else
                     {
-                        if (num == 2)
+                        if (lineIndex == 2)
                         {
-                            lang = str2.Replace(" ", "");
-                            this.txt_pid = int.Parse(lang.Substring(lang.LastIndexOf(":") + 1));
+                            compact = line.Replace(" ", "");
+                            this.txt_pid = int.Parse(compact.Substring(compact.LastIndexOf(":") + 1));
                             RegistryKey key5 = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("clfplatform");
                             key5.SetValue("exe_txt_pid", this.txt_pid);
                             RegistryKey key6 = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("clfplatform");
                             key6.SetValue("cloud_txt_pid", 0);
                             break;
                         }
-                        num++;
+                        lineIndex++;
                     }
                 }
             }
@@ -1172,8 +1172,8 @@ namespace prideLin20220712
         /// </summary>
         private static void SetCloseButtonEnabled(IntPtr windowHandle, bool enabled)
         {
-            IntPtr handle = GetSystemMenu(windowHandle, false);
-            EnableMenuItem(handle, 0xf060, 0u | (enabled ? 0u : 1u));
+            IntPtr systemMenu = GetSystemMenu(windowHandle, false);
+            EnableMenuItem(systemMenu, SC_CLOSE, enabled ? MF_ENABLED : MF_GRAYED);
         }
 
         /// <summary>
@@ -1187,8 +1187,8 @@ namespace prideLin20220712
         {
             DateTime now = DateTime.Now;
             TimeSpan span = new TimeSpan(0, 0, 0, 0, MS);
-            DateTime time2 = now.Add(span);
-            while (time2 >= now)
+            DateTime end = now.Add(span);
+            while (end >= now)
             {
                 try
                 {
@@ -1567,19 +1567,19 @@ namespace prideLin20220712
                     worksheet.Cell(1, 2).Value = "이름";
                     worksheet.Cell(1, 3).Value = "점수";
                     worksheet.Cell(1, 4).Value = "파일명";
-                    int num = 2;
+                    int row = 2;
                     foreach (ListViewItem item in this.listView1.Items)
                     {
-                        worksheet.Cell(num, 1).Value = item.SubItems[1].Text.Substring(0, item.SubItems[1].Text.IndexOf("-"));
+                        worksheet.Cell(row, 1).Value = item.SubItems[1].Text.Substring(0, item.SubItems[1].Text.IndexOf("-"));
                         // Takes the text before '@' ("07-Student") and keeps what follows its
                         // first '-' ("Student").
-                        worksheet.Cell(num, 2).Value = item.SubItems[1].Text.Substring(0, item.SubItems[1].Text.IndexOf("@")).Substring(item.SubItems[1].Text.Substring(0, item.SubItems[1].Text.IndexOf("@")).IndexOf("-") + 1);
-                        worksheet.Cell(num, 3).Value = item.SubItems[0].Text;
+                        worksheet.Cell(row, 2).Value = item.SubItems[1].Text.Substring(0, item.SubItems[1].Text.IndexOf("@")).Substring(item.SubItems[1].Text.Substring(0, item.SubItems[1].Text.IndexOf("@")).IndexOf("-") + 1);
+                        worksheet.Cell(row, 3).Value = item.SubItems[0].Text;
                         // Takes the text after '@' ("x_hw1.py") and keeps what follows its first
                         // '_' ("hw1.py"); with no '_', IndexOf gives -1 and the whole remainder is
                         // kept.
-                        worksheet.Cell(num, 4).Value = item.SubItems[1].Text.Substring(item.SubItems[1].Text.IndexOf("@") + 1).Substring(item.SubItems[1].Text.Substring(item.SubItems[1].Text.IndexOf("@") + 1).IndexOf("_") + 1);
-                        num++;
+                        worksheet.Cell(row, 4).Value = item.SubItems[1].Text.Substring(item.SubItems[1].Text.IndexOf("@") + 1).Substring(item.SubItems[1].Text.Substring(item.SubItems[1].Text.IndexOf("@") + 1).IndexOf("_") + 1);
+                        row++;
                     }
                     using (MemoryStream stream = new MemoryStream())
                     {
@@ -1594,9 +1594,9 @@ namespace prideLin20220712
                             // that already exists is overwritten without asking.
                             if (result == DialogResult.No)
                             {
-                                string str3 = DateTime.Today.ToString("yyyyMMdd");
-                                string str4 = sheetName + @"_" + str3 + @".xlsx";
-                                fileName = Path.Combine(Path.GetDirectoryName(fileName), str4);
+                                string today = DateTime.Today.ToString("yyyyMMdd");
+                                string datedName = sheetName + @"_" + today + @".xlsx";
+                                fileName = Path.Combine(Path.GetDirectoryName(fileName), datedName);
                             }
                         }
                         System.IO.File.WriteAllBytes(fileName, buffer);
