@@ -606,7 +606,7 @@ namespace prideLin20220712
             try
             {
                 SendMessage(this.ptr, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
-                Delay(0x7d0);
+                Delay(2000);
                 RegistryKey key = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("clfplatform");
                 int pid = int.Parse(Convert.ToString(key.GetValue("exe_txt_pid", "0")));
                 string arguments = "/c taskkill /F /PID " + pid.ToString();
@@ -673,7 +673,7 @@ namespace prideLin20220712
                 process.StartInfo.Arguments = "\"" + delFile + "\"";
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
                 process.Start();
-                Delay(0xbb8);
+                Delay(3000);
             }
             else if (exeName.ToLower() == "entry.exe")
             {
@@ -682,7 +682,7 @@ namespace prideLin20220712
                 process.StartInfo.Arguments = "\"" + delFile + "\"";
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
                 process.Start();
-                Delay(0x1f40);
+                Delay(8000);
             }
             else
             {
@@ -692,7 +692,7 @@ namespace prideLin20220712
                 process.StartInfo.Arguments = "\"" + delFile + "\"";
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
                 process.Start();
-                Delay(0x1f40);
+                Delay(8000);
             }
         }
 
@@ -710,7 +710,7 @@ namespace prideLin20220712
             while (this.txt_pid == 0)
             {
                 this.cmd_msg(bookPath);
-                Delay(0xbb8);
+                Delay(3000);
                 this.SplitTxt(bookPath);
                 if (this.txt_pid != 0)
                 {
@@ -853,7 +853,7 @@ namespace prideLin20220712
             while (this.txt_pid == 0)
             {
                 this.cmd_msg(bookPath);
-                Delay(0xbb8);
+                Delay(3000);
                 this.SplitTxt(bookPath);
                 if (this.txt_pid != 0)
                 {
@@ -984,7 +984,7 @@ namespace prideLin20220712
             }
             catch
             {
-                Delay(0xbb8);
+                Delay(3000);
             }
         }
 
@@ -1061,7 +1061,7 @@ namespace prideLin20220712
                     base.Invoke(new Action(delegate {
                         try
                         {
-                            Delay(0x3e8);
+                            Delay(1000);
                             string imageName = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
                             if (imageName == "arduino.exe")
                             {
@@ -1076,7 +1076,7 @@ namespace prideLin20220712
                             // pass's tasklist output.
                             this.txt_pid = 0;
                             this.cmd_msg(imageName);
-                            Delay(0xbb8);
+                            Delay(3000);
                             this.SplitTxt(imageName);
                             this.procs = Process.GetProcessesByName(processName);
                             if (!(processName == "pythonw"))
@@ -1108,7 +1108,7 @@ namespace prideLin20220712
                         }
                     }));
                 }
-                await Task.Delay(0x3e8);
+                await Task.Delay(1000);
                 try
                 {
                     base.Invoke(new Action(delegate {
@@ -1179,9 +1179,8 @@ namespace prideLin20220712
         /// <summary>
         /// Waits MS milliseconds by spinning on DateTime.Now while calling Application.DoEvents, so
         /// the UI stays responsive. Because messages are processed during the wait, other handlers
-        /// on this form, such as clicks, can run in the middle of the caller's sequence. For
-        /// example, 0xbb8 is 3000 ms and 0x1f40 is 8000 ms. An exception from DoEvents ends the
-        /// wait early.
+        /// on this form, such as clicks, can run in the middle of the caller's sequence. An
+        /// exception from DoEvents ends the wait early.
         /// </summary>
         private static DateTime Delay(int MS)
         {
@@ -1368,7 +1367,7 @@ namespace prideLin20220712
                 if (this.preExe == "pythonw.exe")
                 {
                     this.KillProcessName(this.preExe);
-                    Delay(0x3e8);
+                    Delay(1000);
                 }
                 this._progressForm = new frmProgress();
                 this._progressForm.Show();
