@@ -198,19 +198,17 @@ namespace prideLin20220712
                 string path = @"C:\Program Files (x86)\CloudPlatForm\ProgramList.xml";
                 XmlDocument document = new XmlDocument();
                 document.Load(path);
-                XmlNodeList elementsByTagName = document.GetElementsByTagName("SW");
-                int num = 0;
+                XmlNodeList programNodes = document.GetElementsByTagName("SW");
                 this.typeList.Add(new { Text = "프로그램을 선택해주세요", Value = "" });
-                foreach (XmlNode node in elementsByTagName)
+                foreach (XmlNode node in programNodes)
                 {
                     // node["DIR"] returns null when that child is absent, so the InnerText access
                     // throws and ends the whole load.
-                    string innerText = node["DIR"].InnerText;
-                    string val = node["TITLE"].InnerText;
-                    string str3 = node["EXE"].InnerText;
-                    string str4 = innerText + @"\" + str3;
-                    this.typeList.Add(new { Text = val, Value = str4 });
-                    num++;
+                    string dir = node["DIR"].InnerText;
+                    string title = node["TITLE"].InnerText;
+                    string exe = node["EXE"].InnerText;
+                    string exePath = dir + @"\" + exe;
+                    this.typeList.Add(new { Text = title, Value = exePath });
                 }
                 this.comboswlist.DataSource = this.typeList;
                 this.comboswlist.DisplayMember = "Text";
@@ -232,20 +230,18 @@ namespace prideLin20220712
                 string path = @"C:\Program Files (x86)\CloudPlatForm\ProgramList.xml";
                 XmlDocument document = new XmlDocument();
                 document.Load(path);
-                XmlNodeList elementsByTagName = document.GetElementsByTagName("SW");
-                int num = 0;
-                foreach (XmlNode node in elementsByTagName)
+                XmlNodeList programNodes = document.GetElementsByTagName("SW");
+                foreach (XmlNode node in programNodes)
                 {
-                    string item = node["TITLE"].InnerText;
-                    string innerText = node["DIR"].InnerText;
-                    string str3 = node["EXE"].InnerText;
-                    string str4 = innerText + @"\" + str3;
+                    string title = node["TITLE"].InnerText;
+                    string dir = node["DIR"].InnerText;
+                    string exe = node["EXE"].InnerText;
+                    string exePath = dir + @"\" + exe;
                     List<string> list = new List<string> {
-                        item,
-                        str3
+                        title,
+                        exe
                     };
-                    this.comboswlist.Items.Add(str3);
-                    num++;
+                    this.comboswlist.Items.Add(exe);
                 }
             }
             catch (Exception)
@@ -261,8 +257,8 @@ namespace prideLin20220712
         public void LoadDirectory()
         {
             string folderPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
-            string lang = Program.programName + " 공유폴더" + @"\" + "받은파일";
-            this.mDir = Path.Combine(folderPath, lang);
+            string receivedFolder = Program.programName + " 공유폴더" + @"\" + "받은파일";
+            this.mDir = Path.Combine(folderPath, receivedFolder);
             if (!Directory.Exists(this.mDir + @"\" + "평가폴더"))
             {
                 WinFormsApp17.NotificationForm.ShowNotification("과제가 존재하지 않습니다.", this.Location);
@@ -288,14 +284,14 @@ namespace prideLin20220712
         {
             try
             {
-                foreach (string str in Directory.GetDirectories(dir))
+                foreach (string subDir in Directory.GetDirectories(dir))
                 {
-                    DirectoryInfo info = new DirectoryInfo(str);
+                    DirectoryInfo info = new DirectoryInfo(subDir);
                     TreeNode node = td.Nodes.Add(info.Name);
                     node.ImageIndex = 0;
                     node.SelectedImageIndex = 0;
                     node.Tag = info.FullName;
-                    this.LoadSubDirectories(str, node);
+                    this.LoadSubDirectories(subDir, node);
                 }
             }
             catch
@@ -336,51 +332,51 @@ namespace prideLin20220712
         /// file element with filename, an empty record and an empty detail. Entries whose file is
         /// gone are blanked rather than removed, and SGetxmlList skips entries with an empty
         /// filename. When no sidecar exists, an empty eval root is written first and every file is
-        /// appended. path2 is the tree FullPath, so the sidecar lives at mDir\path2\eval.xml.
+        /// appended. folder is the tree FullPath, so the sidecar lives at mDir\folder\eval.xml.
         /// </summary>
-        private void chk_evalxml(string path2)
+        private void chk_evalxml(string folder)
         {
-            string path = this.mDir + @"\" + path2 + @"\" + "eval.xml";
-            string str2 = this.mDir + @"\" + path2;
+            string path = this.mDir + @"\" + folder + @"\" + "eval.xml";
+            string dir = this.mDir + @"\" + folder;
             if (File.Exists(path))
             {
-                string[] files = Directory.GetFiles(str2);
-                foreach (string str3 in files)
+                string[] files = Directory.GetFiles(dir);
+                foreach (string file in files)
                 {
-                    bool flag = false;
-                    string name = Path.GetFileName(str3).Trim();
+                    bool listed = false;
+                    string name = Path.GetFileName(file).Trim();
                     // The sidecar is reloaded for every file so that entries appended in earlier
                     // passes of this loop are seen and not added twice.
                     XDocument document = XDocument.Load(path);
-                    List<XElement> list2 = document.Root.XPathSelectElements("//eval//file").ToList();
+                    List<XElement> entries = document.Root.XPathSelectElements("//eval//file").ToList();
 
                     if (name != "eval.xml")
                     {
                         // The loop does not stop at the first match, so duplicate filename entries
                         // also count as present.
-                        for (int l = 0; l < list2.Count; l++)
+                        for (int l = 0; l < entries.Count; l++)
                         {
-                            if (list2[l].Element("filename").Value.ToString() == name)
+                            if (entries[l].Element("filename").Value == name)
                             {
-                                flag = true;
+                                listed = true;
                             }
                         }
-                        if (!flag)
+                        if (!listed)
                         {
-                            XmlDocument document3 = new XmlDocument();
-                            document3.Load(path);
-                            XmlNode documentElement = document3.DocumentElement;
+                            XmlDocument xmlDocument = new XmlDocument();
+                            xmlDocument.Load(path);
+                            XmlNode documentElement = xmlDocument.DocumentElement;
 
-                            XmlElement xfile = document3.CreateElement("file");
+                            XmlElement xfile = xmlDocument.CreateElement("file");
 
                             // 요소 생성
-                            XmlElement filename = document3.CreateElement("filename");
+                            XmlElement filename = xmlDocument.CreateElement("filename");
                             filename.InnerText = name;
 
-                            XmlElement record = document3.CreateElement("record");
+                            XmlElement record = xmlDocument.CreateElement("record");
                             record.InnerText = "";
 
-                            XmlElement detail = document3.CreateElement("detail");
+                            XmlElement detail = xmlDocument.CreateElement("detail");
                             detail.InnerText = "";
 
                             xfile.AppendChild(filename);
@@ -389,7 +385,7 @@ namespace prideLin20220712
 
                             documentElement.AppendChild(xfile);
                             // Saved after each append, so the reload on the next pass sees it.
-                            document3.Save(path);
+                            xmlDocument.Save(path);
                         }
                     }
                 }
@@ -397,26 +393,26 @@ namespace prideLin20220712
                 // three fields emptied. For example, after hw1.py is deleted its entry becomes
                 // filename "", record "", detail "". The slot then stays in the file, and a new
                 // file is always appended as a fresh entry.
-                XDocument document2 = XDocument.Load(path);
-                List<XElement> list4 = document2.Root.XPathSelectElements("//eval//file").ToList();
-                for (int k = 0; k < list4.Count; k++)
+                XDocument evalDocument = XDocument.Load(path);
+                List<XElement> evalEntries = evalDocument.Root.XPathSelectElements("//eval//file").ToList();
+                for (int k = 0; k < evalEntries.Count; k++)
                 {
-                    bool flag2 = false;
-                    string[] strArray2 = Directory.GetFiles(str2);
-                    foreach (string str5 in strArray2)
+                    bool present = false;
+                    string[] currentFiles = Directory.GetFiles(dir);
+                    foreach (string file in currentFiles)
                     {
-                        string str6 = Path.GetFileName(str5).Trim();
-                        if (list4[k].Element("filename").Value.ToString() == str6)
+                        string name = Path.GetFileName(file).Trim();
+                        if (evalEntries[k].Element("filename").Value == name)
                         {
-                            flag2 = true;
+                            present = true;
                         }
                     }
-                    if (!flag2)
+                    if (!present)
                     {
-                        list4[k].Element("filename").Value = "";
-                        list4[k].Element("record").Value = "";
-                        list4[k].Element("detail").Value = "";
-                        document2.Save(path);
+                        evalEntries[k].Element("filename").Value = "";
+                        evalEntries[k].Element("record").Value = "";
+                        evalEntries[k].Element("detail").Value = "";
+                        evalDocument.Save(path);
                     }
                 }
             }
@@ -434,14 +430,13 @@ namespace prideLin20220712
                 writer.WriteEndDocument();
                 writer.Flush();
                 writer.Close();
-                string[] strArray = Directory.GetFiles(str2);
-                foreach (string str7 in strArray)
+                string[] files = Directory.GetFiles(dir);
+                foreach (string file in files)
                 {
-                    bool flag3 = false;
-                    string str8 = Path.GetFileName(str7).Trim();
+                    string name = Path.GetFileName(file).Trim();
                     // Every other file, whatever its extension, gets an entry, because the filter
                     // here is only on the exact name eval.xml.
-                    if (str8 != "eval.xml")
+                    if (name != "eval.xml")
                     {
                         XmlDocument document = new XmlDocument();
                         document.Load(path);
@@ -451,7 +446,7 @@ namespace prideLin20220712
 
                         // 요소 생성
                         XmlElement filename = document.CreateElement("filename");
-                        filename.InnerText = str8;
+                        filename.InnerText = name;
 
                         XmlElement record = document.CreateElement("record");
                         record.InnerText = "";
@@ -498,17 +493,17 @@ namespace prideLin20220712
         /// </summary>
         private void SGetFileList(string filePath)
         {
-            string str = this.mDir + @"\" + filePath;
-            List<string> list = new List<string>();
+            string dir = this.mDir + @"\" + filePath;
+            List<string> names = new List<string>();
             try
             {
-                foreach (string str2 in Directory.GetFiles(str))
+                foreach (string file in Directory.GetFiles(dir))
                 {
-                    string item = str2.ToString().Substring(str2.ToString().LastIndexOf(@"\") + 1).Trim();
-                    string str4 = item.ToString().Substring(item.ToString().LastIndexOf(".") + 1).Trim();
-                    if (str4 != "xml")
+                    string name = file.Substring(file.LastIndexOf(@"\") + 1).Trim();
+                    string extension = name.Substring(name.LastIndexOf(".") + 1).Trim();
+                    if (extension != "xml")
                     {
-                        list.Add(item);
+                        names.Add(name);
                     }
                 }
             }
@@ -516,10 +511,10 @@ namespace prideLin20220712
             {
                 Console.WriteLine("오류 발생 : " + exception.Message);
             }
-            foreach (string str5 in list)
+            foreach (string name in names)
             {
                 this.listView1.BeginUpdate();
-                ListViewItem itm = new ListViewItem(new string[] { str5 });
+                ListViewItem itm = new ListViewItem(new string[] { name });
                 this.listView1.Items.Add(itm);
                 this.listView1.EndUpdate();
             }
@@ -562,14 +557,14 @@ namespace prideLin20220712
         /// field is made read-only until btnedit_Click unlocks it. When no entry matches, the boxes
         /// keep their previous contents.
         /// </summary>
-        private void xml_call(string path2)
+        private void xml_call(string folder)
         {
-            string path = this.mDir + @"\" + path2 + @"\" + "eval.xml";
+            string path = this.mDir + @"\" + folder + @"\" + "eval.xml";
             XDocument document = XDocument.Load(path);
             List<XElement> list = document.Root.XPathSelectElements("//eval//file").ToList();
             for (int i = 0; i < list.Count; i++)
             {
-                if (list[i].Element("filename").Value.ToString() == this.EDITTITLENAME)
+                if (list[i].Element("filename").Value == this.EDITTITLENAME)
                 {
                     if (list[i].Element("record").Value == "")
                     {
@@ -610,12 +605,12 @@ namespace prideLin20220712
         {
             try
             {
-                SendMessage(this.ptr, 0x10, IntPtr.Zero, IntPtr.Zero);
-                Delay(0x7d0);
+                SendMessage(this.ptr, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
+                Delay(2000);
                 RegistryKey key = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("clfplatform");
-                int num = int.Parse(Convert.ToString(key.GetValue("exe_txt_pid", "0")));
-                string str = "/c taskkill /F /PID " + num.ToString();
-                ProcessStartInfo startInfo = new ProcessStartInfo("cmd.exe", str);
+                int pid = int.Parse(Convert.ToString(key.GetValue("exe_txt_pid", "0")));
+                string arguments = "/c taskkill /F /PID " + pid.ToString();
+                ProcessStartInfo startInfo = new ProcessStartInfo("cmd.exe", arguments);
                 Process process = new Process();
                 startInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 startInfo.CreateNoWindow = true;
@@ -663,32 +658,31 @@ namespace prideLin20220712
         /// </summary>
         private void sampleProgramOpen()
         {
-            string str = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
+            string exeName = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
             string delFile = this.DelFile;
             Process process = new Process();
-            if (str.ToLower() == "pythonw.exe")
+            if (exeName.ToLower() == "pythonw.exe")
             {
                 this.KillProcess(this.txt_pid);
                 this.txt_pid = 0;
                 // For conExe "C:\Py\pythonw.exe" this yields "C:\Py", so the script path becomes
                 // "C:\Py\Lib\idlelib\idle.pyw".
-                string str3 = this.conExe.Substring(0, this.conExe.LastIndexOf(@"\"));
-                string str4 = str3 + @"\Lib\idlelib\idle.pyw";
-                string str5 = delFile;
-                process.StartInfo.FileName = this.conExe + "\" \"" + str4 + "\" \"-i\" \"" + str5;
+                string exeDir = this.conExe.Substring(0, this.conExe.LastIndexOf(@"\"));
+                string idleScript = exeDir + @"\Lib\idlelib\idle.pyw";
+                process.StartInfo.FileName = this.conExe + "\" \"" + idleScript + "\" \"-i\" \"" + delFile;
                 process.StartInfo.Arguments = "\"" + delFile + "\"";
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
                 process.Start();
-                Delay(0xbb8);
+                Delay(3000);
             }
-            else if (str.ToLower() == "entry.exe")
+            else if (exeName.ToLower() == "entry.exe")
             {
                 this.txt_pid = 0;
                 process.StartInfo.FileName = this.conExe;
                 process.StartInfo.Arguments = "\"" + delFile + "\"";
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
                 process.Start();
-                Delay(0x1f40);
+                Delay(8000);
             }
             else
             {
@@ -698,7 +692,7 @@ namespace prideLin20220712
                 process.StartInfo.Arguments = "\"" + delFile + "\"";
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
                 process.Start();
-                Delay(0x1f40);
+                Delay(8000);
             }
         }
 
@@ -716,7 +710,7 @@ namespace prideLin20220712
             while (this.txt_pid == 0)
             {
                 this.cmd_msg(bookPath);
-                Delay(0xbb8);
+                Delay(3000);
                 this.SplitTxt(bookPath);
                 if (this.txt_pid != 0)
                 {
@@ -726,15 +720,15 @@ namespace prideLin20220712
             this.procs = Process.GetProcessesByName(processName);
             if (processName == "pythonw")
             {
-                using (Process process = Process.GetProcessById(this.txt_pid))
+                using (Process target = Process.GetProcessById(this.txt_pid))
                 {
-                    foreach (Process process2 in this.procs)
+                    foreach (Process candidate in this.procs)
                     {
-                        if (process2.Id == process.Id)
+                        if (candidate.Id == target.Id)
                         {
                             try
                             {
-                                this.pythonw_ptr2 = process2.MainWindowHandle;
+                                this.pythonw_ptr2 = candidate.MainWindowHandle;
                                 Eval_ptr = this.pythonw_ptr2;
                                 SetParent(this.pythonw_ptr2, this.pnlpython2.Handle);
                                 // Each call adds another SizeChanged subscription, so the docked
@@ -757,15 +751,15 @@ namespace prideLin20220712
                     }
                 }
                 this.procs = Process.GetProcessesByName(processName);
-                using (Process process3 = Process.GetProcessById(this.txt_pid))
+                using (Process target = Process.GetProcessById(this.txt_pid))
                 {
-                    foreach (Process process4 in this.procs)
+                    foreach (Process candidate in this.procs)
                     {
-                        if (process4.Id == process3.Id)
+                        if (candidate.Id == target.Id)
                         {
                             try
                             {
-                                this.pythonw_ptr1 = process4.MainWindowHandle;
+                                this.pythonw_ptr1 = candidate.MainWindowHandle;
                                 Eval_ptr = this.pythonw_ptr1;
                                 SetParent(this.pythonw_ptr1, this.pnlpython1.Handle);
                                 this.pnlpython1.SizeChanged += new EventHandler(this.pnlpython1_Resize);
@@ -787,15 +781,15 @@ namespace prideLin20220712
             }
             else
             {
-                using (Process process5 = Process.GetProcessById(this.txt_pid))
+                using (Process target = Process.GetProcessById(this.txt_pid))
                 {
-                    foreach (Process process6 in this.procs)
+                    foreach (Process candidate in this.procs)
                     {
-                        if (process6.Id == process5.Id)
+                        if (candidate.Id == target.Id)
                         {
                             try
                             {
-                                this.ptr = process6.MainWindowHandle;
+                                this.ptr = candidate.MainWindowHandle;
                                 Eval_ptr = this.ptr;
                                 SetParent(this.ptr, this.panel2.Handle);
                                 this.panel2.SizeChanged += new EventHandler(this.panel2_Resize);
@@ -827,13 +821,12 @@ namespace prideLin20220712
         /// </summary>
         private async void sampleProgramExec(string conExe)
         {
-            string str = conExe.Substring(conExe.LastIndexOf(@"\") + 1);
-            if (str == "arduino.exe")
+            string imageName = conExe.Substring(conExe.LastIndexOf(@"\") + 1);
+            if (imageName == "arduino.exe")
             {
-                str = "javaw.exe";
+                imageName = "javaw.exe";
             }
-            string processName = str.Substring(0, str.LastIndexOf("."));
-            string str3 = processName;
+            string processName = imageName.Substring(0, imageName.LastIndexOf("."));
             if (processName == "arduino")
             {
                 processName = "javaw";
@@ -841,7 +834,7 @@ namespace prideLin20220712
             if (this.txt_pid == 0)
             {
                 this.sampleProgramOpen();
-                this.processSearch(str, processName);
+                this.processSearch(imageName, processName);
             }
             else
             {
@@ -860,7 +853,7 @@ namespace prideLin20220712
             while (this.txt_pid == 0)
             {
                 this.cmd_msg(bookPath);
-                Delay(0xbb8);
+                Delay(3000);
                 this.SplitTxt(bookPath);
                 if (this.txt_pid != 0)
                 {
@@ -870,15 +863,15 @@ namespace prideLin20220712
             if (processName == "pythonw")
             {
                 this.procs = Process.GetProcessesByName(processName);
-                using (Process process3 = Process.GetProcessById(this.txt_pid))
+                using (Process target = Process.GetProcessById(this.txt_pid))
                 {
-                    foreach (Process process4 in this.procs)
+                    foreach (Process candidate in this.procs)
                     {
-                        if (process4.Id == process3.Id)
+                        if (candidate.Id == target.Id)
                         {
                             try
                             {
-                                this.pythonw_ptr1 = process4.MainWindowHandle;
+                                this.pythonw_ptr1 = candidate.MainWindowHandle;
                                 Eval_ptr = this.pythonw_ptr1;
                                 SetParent(this.pythonw_ptr1, this.pnlpython1.Handle);
                                 this.pnlpython1.SizeChanged += new EventHandler(this.pnlpython1_Resize);
@@ -900,15 +893,15 @@ namespace prideLin20220712
             }
             else
             {
-                using (Process process5 = Process.GetProcessById(this.txt_pid))
+                using (Process target = Process.GetProcessById(this.txt_pid))
                 {
-                    foreach (Process process6 in this.procs)
+                    foreach (Process candidate in this.procs)
                     {
-                        if (process6.Id == process5.Id)
+                        if (candidate.Id == target.Id)
                         {
                             try
                             {
-                                this.ptr = process6.MainWindowHandle;
+                                this.ptr = candidate.MainWindowHandle;
                                 Eval_ptr = this.ptr;
                                 SetParent(this.ptr, this.panel2.Handle);
                                 this.panel2.SizeChanged += new EventHandler(this.panel2_Resize);
@@ -945,53 +938,53 @@ namespace prideLin20220712
             {
                 string folderPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
                 string path = Path.Combine(folderPath, "CloudPlatForm", "txtPid.txt");
-                string[] strArray = File.ReadAllLines(path);
-                int num = 0;
-                foreach (string str2 in strArray)
+                string[] lines = File.ReadAllLines(path);
+                int lineIndex = 0;
+                foreach (string line in lines)
                 {
-                    string lang;
+                    string compact;
                     if (bookPath == "pythonw.exe")
                     {
-                        if (num == 2)
+                        if (lineIndex == 2)
                         {
-                            lang = str2.Replace(" ", "");
-                            this.txt_pid = int.Parse(lang.Substring(lang.LastIndexOf(":") + 1));
+                            compact = line.Replace(" ", "");
+                            this.txt_pid = int.Parse(compact.Substring(compact.LastIndexOf(":") + 1));
                             RegistryKey key = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("clfplatform");
                             key.SetValue("exe_txt_pid", this.txt_pid);
                             RegistryKey key2 = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("clfplatform");
                             key2.SetValue("cloud_txt_pid", 0);
                         }
-                        if (num == 8)
+                        if (lineIndex == 8)
                         {
-                            lang = str2.Replace(" ", "");
-                            this.txt_pid_pythonw = int.Parse(lang.Substring(lang.LastIndexOf(":") + 1));
+                            compact = line.Replace(" ", "");
+                            this.txt_pid_pythonw = int.Parse(compact.Substring(compact.LastIndexOf(":") + 1));
                             RegistryKey key3 = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("clfplatform");
                             key3.SetValue("exe_txt_pid_python", this.txt_pid_pythonw);
                             RegistryKey key4 = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("clfplatform");
                             key4.SetValue("cloud_txt_pid", 0);
                             break;
                         }
-                        num++;
+                        lineIndex++;
                     }
                     else
                     {
-                        if (num == 2)
+                        if (lineIndex == 2)
                         {
-                            lang = str2.Replace(" ", "");
-                            this.txt_pid = int.Parse(lang.Substring(lang.LastIndexOf(":") + 1));
+                            compact = line.Replace(" ", "");
+                            this.txt_pid = int.Parse(compact.Substring(compact.LastIndexOf(":") + 1));
                             RegistryKey key5 = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("clfplatform");
                             key5.SetValue("exe_txt_pid", this.txt_pid);
                             RegistryKey key6 = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("clfplatform");
                             key6.SetValue("cloud_txt_pid", 0);
                             break;
                         }
-                        num++;
+                        lineIndex++;
                     }
                 }
             }
             catch
             {
-                Delay(0xbb8);
+                Delay(3000);
             }
         }
 
@@ -1068,14 +1061,13 @@ namespace prideLin20220712
                     base.Invoke(new Action(delegate {
                         try
                         {
-                            Delay(0x3e8);
-                            string str = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
-                            if (str == "arduino.exe")
+                            Delay(1000);
+                            string imageName = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
+                            if (imageName == "arduino.exe")
                             {
-                                str = "javaw.exe";
+                                imageName = "javaw.exe";
                             }
-                            string processName = str.Substring(0, str.LastIndexOf("."));
-                            string str3 = processName;
+                            string processName = imageName.Substring(0, imageName.LastIndexOf("."));
                             if (processName == "arduino")
                             {
                                 processName = "javaw";
@@ -1083,21 +1075,21 @@ namespace prideLin20220712
                             // txt_pid is reset before each pass, so the PID always comes from this
                             // pass's tasklist output.
                             this.txt_pid = 0;
-                            this.cmd_msg(str);
-                            Delay(0xbb8);
-                            this.SplitTxt(str);
+                            this.cmd_msg(imageName);
+                            Delay(3000);
+                            this.SplitTxt(imageName);
                             this.procs = Process.GetProcessesByName(processName);
                             if (!(processName == "pythonw"))
                             {
-                                using (Process process = Process.GetProcessById(this.txt_pid))
+                                using (Process target = Process.GetProcessById(this.txt_pid))
                                 {
-                                    foreach (Process process2 in this.procs)
+                                    foreach (Process candidate in this.procs)
                                     {
-                                        if (process2.Id == process.Id)
+                                        if (candidate.Id == target.Id)
                                         {
                                             try
                                             {
-                                                this.tptr = process2.MainWindowHandle;
+                                                this.tptr = candidate.MainWindowHandle;
                                                 SetParent(this.tptr, this.panel2.Handle);
                                                 this.panel2.SizeChanged += new EventHandler(this.panel2_Resize);
                                                 this.panel2_Resize(new object(), new EventArgs());
@@ -1116,7 +1108,7 @@ namespace prideLin20220712
                         }
                     }));
                 }
-                await Task.Delay(0x3e8);
+                await Task.Delay(1000);
                 try
                 {
                     base.Invoke(new Action(delegate {
@@ -1180,23 +1172,22 @@ namespace prideLin20220712
         /// </summary>
         private static void SetCloseButtonEnabled(IntPtr windowHandle, bool enabled)
         {
-            IntPtr handle = GetSystemMenu(windowHandle, false);
-            EnableMenuItem(handle, 0xf060, 0u | (enabled ? 0u : 1u));
+            IntPtr systemMenu = GetSystemMenu(windowHandle, false);
+            EnableMenuItem(systemMenu, SC_CLOSE, enabled ? MF_ENABLED : MF_GRAYED);
         }
 
         /// <summary>
         /// Waits MS milliseconds by spinning on DateTime.Now while calling Application.DoEvents, so
         /// the UI stays responsive. Because messages are processed during the wait, other handlers
-        /// on this form, such as clicks, can run in the middle of the caller's sequence. For
-        /// example, 0xbb8 is 3000 ms and 0x1f40 is 8000 ms. An exception from DoEvents ends the
-        /// wait early.
+        /// on this form, such as clicks, can run in the middle of the caller's sequence. An
+        /// exception from DoEvents ends the wait early.
         /// </summary>
         private static DateTime Delay(int MS)
         {
             DateTime now = DateTime.Now;
             TimeSpan span = new TimeSpan(0, 0, 0, 0, MS);
-            DateTime time2 = now.Add(span);
-            while (time2 >= now)
+            DateTime end = now.Add(span);
+            while (end >= now)
             {
                 try
                 {
@@ -1229,7 +1220,7 @@ namespace prideLin20220712
             List<XElement> list = document.Root.XPathSelectElements("//eval//file").ToList();
             for (int i = 0; i < list.Count; i++)
             {
-                if (list[i].Element("filename").Value.ToString() == this.EDITTITLENAME)
+                if (list[i].Element("filename").Value == this.EDITTITLENAME)
                 {
                     list[i].Element("record").Value = this.txtrecord.Text;
                     list[i].Element("detail").Value = this.txtdetail.Text;
@@ -1332,18 +1323,17 @@ namespace prideLin20220712
             {
                 try
                 {
-                    string str = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
-                    if (str == "arduino.exe")
+                    string imageName = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
+                    if (imageName == "arduino.exe")
                     {
-                        str = "javaw.exe";
+                        imageName = "javaw.exe";
                     }
-                    string processName = str.Substring(0, str.LastIndexOf("."));
-                    string str3 = processName;
+                    string processName = imageName.Substring(0, imageName.LastIndexOf("."));
                     if (processName == "arduino")
                     {
                         processName = "javaw";
                     }
-                    this.reprocessSearch(str, processName);
+                    this.reprocessSearch(imageName, processName);
                 }
                 catch
                 {
@@ -1377,7 +1367,7 @@ namespace prideLin20220712
                 if (this.preExe == "pythonw.exe")
                 {
                     this.KillProcessName(this.preExe);
-                    Delay(0x3e8);
+                    Delay(1000);
                 }
                 this._progressForm = new frmProgress();
                 this._progressForm.Show();
@@ -1541,18 +1531,17 @@ namespace prideLin20220712
             {
                 try
                 {
-                    string str = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
-                    if (str == "arduino.exe")
+                    string imageName = this.conExe.Substring(this.conExe.LastIndexOf(@"\") + 1);
+                    if (imageName == "arduino.exe")
                     {
-                        str = "javaw.exe";
+                        imageName = "javaw.exe";
                     }
-                    string processName = str.Substring(0, str.LastIndexOf("."));
-                    string str3 = processName;
+                    string processName = imageName.Substring(0, imageName.LastIndexOf("."));
                     if (processName == "arduino")
                     {
                         processName = "javaw";
                     }
-                    this.reprocessSearch(str, processName);
+                    this.reprocessSearch(imageName, processName);
                 }
                 catch
                 {
@@ -1577,19 +1566,19 @@ namespace prideLin20220712
                     worksheet.Cell(1, 2).Value = "이름";
                     worksheet.Cell(1, 3).Value = "점수";
                     worksheet.Cell(1, 4).Value = "파일명";
-                    int num = 2;
+                    int row = 2;
                     foreach (ListViewItem item in this.listView1.Items)
                     {
-                        worksheet.Cell(num, 1).Value = item.SubItems[1].Text.Substring(0, item.SubItems[1].Text.IndexOf("-"));
+                        worksheet.Cell(row, 1).Value = item.SubItems[1].Text.Substring(0, item.SubItems[1].Text.IndexOf("-"));
                         // Takes the text before '@' ("07-Student") and keeps what follows its
                         // first '-' ("Student").
-                        worksheet.Cell(num, 2).Value = item.SubItems[1].Text.Substring(0, item.SubItems[1].Text.IndexOf("@")).Substring(item.SubItems[1].Text.Substring(0, item.SubItems[1].Text.IndexOf("@")).IndexOf("-") + 1);
-                        worksheet.Cell(num, 3).Value = item.SubItems[0].Text;
+                        worksheet.Cell(row, 2).Value = item.SubItems[1].Text.Substring(0, item.SubItems[1].Text.IndexOf("@")).Substring(item.SubItems[1].Text.Substring(0, item.SubItems[1].Text.IndexOf("@")).IndexOf("-") + 1);
+                        worksheet.Cell(row, 3).Value = item.SubItems[0].Text;
                         // Takes the text after '@' ("x_hw1.py") and keeps what follows its first
                         // '_' ("hw1.py"); with no '_', IndexOf gives -1 and the whole remainder is
                         // kept.
-                        worksheet.Cell(num, 4).Value = item.SubItems[1].Text.Substring(item.SubItems[1].Text.IndexOf("@") + 1).Substring(item.SubItems[1].Text.Substring(item.SubItems[1].Text.IndexOf("@") + 1).IndexOf("_") + 1);
-                        num++;
+                        worksheet.Cell(row, 4).Value = item.SubItems[1].Text.Substring(item.SubItems[1].Text.IndexOf("@") + 1).Substring(item.SubItems[1].Text.Substring(item.SubItems[1].Text.IndexOf("@") + 1).IndexOf("_") + 1);
+                        row++;
                     }
                     using (MemoryStream stream = new MemoryStream())
                     {
@@ -1604,9 +1593,9 @@ namespace prideLin20220712
                             // that already exists is overwritten without asking.
                             if (result == DialogResult.No)
                             {
-                                string str3 = DateTime.Today.ToString("yyyyMMdd");
-                                string str4 = sheetName + @"_" + str3 + @".xlsx";
-                                fileName = Path.Combine(Path.GetDirectoryName(fileName), str4);
+                                string today = DateTime.Today.ToString("yyyyMMdd");
+                                string datedName = sheetName + @"_" + today + @".xlsx";
+                                fileName = Path.Combine(Path.GetDirectoryName(fileName), datedName);
                             }
                         }
                         System.IO.File.WriteAllBytes(fileName, buffer);
