@@ -1,6 +1,6 @@
 /*
- * Designer part 2 of the main window: the properties and parents of the controls that part 1 creates
- * between the left tree panel and the class status strip, then the window's control fields.
+ * Dispose, the properties and parents of the left folder tree, teacher information, detail view and
+ * the first cells of the class status strip, then the window's control fields.
  */
 using prideLin;
 

@@ -1,3 +1,7 @@
+/*
+ * Sets the last cells of the class status strip, the movable device-control, server-list and URL
+ * panels, and the message list's frame and first buttons.
+ */
 using Admin;
 using System.Drawing;
 using System.Windows.Forms;
