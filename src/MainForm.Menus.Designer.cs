@@ -333,7 +333,7 @@ namespace Admin
             // 
             // TMR_STATE
             // 
-            this.TMR_STATE.Interval = HOTKEY_ID;
+            this.TMR_STATE.Interval = 1000;
             this.TMR_STATE.Tick += new System.EventHandler(this.TMR_STATE_Tick);
             // 
             // contextMenuStrip1

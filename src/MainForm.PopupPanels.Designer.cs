@@ -448,7 +448,7 @@ namespace Admin
             // 
             this.LV_SVR_Panel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.LV_SVR_Panel.Controls.Add(this.doubleBufferTableLayoutPanel4);
-            this.LV_SVR_Panel.Location = new System.Drawing.Point(783, ADV_DATA_BUDGET);
+            this.LV_SVR_Panel.Location = new System.Drawing.Point(783, 31);
             this.LV_SVR_Panel.Name = "LV_SVR_Panel";
             this.LV_SVR_Panel.Size = new System.Drawing.Size(258, 145);
             this.LV_SVR_Panel.TabIndex = 12;

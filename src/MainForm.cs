@@ -42,8 +42,6 @@ namespace Admin
         #endregion
 
         public static readonly string MBOXCAPTION = prideLin.Program.programName;
-        private const int HOTKEY_ID = 1000;
-        private const int ADV_DATA_BUDGET = 31;
 
         public void MBox(string text)
         {
