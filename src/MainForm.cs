@@ -353,10 +353,8 @@ namespace Admin
 
                 CBO_BDLIST.Enabled = false;
 
-                bool success = false;
                 // 슬립에서 복귀 시 전체 서비스 리셋
-                bool run = await SVR.Run();
-                success = run;
+                bool success = await SVR.Run();
 
 
                 if (success)
