@@ -42,8 +42,6 @@ namespace Admin
         #endregion
 
         public static readonly string MBOXCAPTION = prideLin.Program.programName;
-        private const int HOTKEY_ID = 1000;
-        private const int ADV_DATA_BUDGET = 31;
 
         public void MBox(string text)
         {
@@ -355,10 +353,8 @@ namespace Admin
 
                 CBO_BDLIST.Enabled = false;
 
-                bool success = false;
                 // 슬립에서 복귀 시 전체 서비스 리셋
-                bool run = await SVR.Run();
-                success = run;
+                bool success = await SVR.Run();
 
 
                 if (success)
