@@ -34,7 +34,7 @@ namespace Admin
 
         private void GroupRegForm_Load(object sender, EventArgs e)
         {
-            this.Text = MainForm.MBOXCAPTION + " - 그룹 등록"; ;
+            this.Text = MainForm.MBOXCAPTION + " - 그룹 등록";
 
             CGROUPNAME.Focus();
 
