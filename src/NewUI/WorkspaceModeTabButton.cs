@@ -176,7 +176,7 @@ namespace Admin.NewUI
             }
         }
 
-        private static GraphicsPath CreateTopRoundedTabPath(Rectangle rect, int radius)
+        private static GraphicsPath CreateRoundedTabPath(Rectangle rect, int radius)
         {
             // Builds a closed path with all four corners rounded, clamping the arc diameter
             // between 1 and the rectangle's shorter side.
