@@ -128,8 +128,7 @@ namespace Admin
             // parsed and formatted back. The boxes then show the values that are actually used.
             string name = ClientInfo.SetValidName(CPCNAME.Text.Trim().ToLower());
             CPCNAME.Text = name;
-            string s = CMAC.Text.Trim();
-            ulong mac = TGSocket.ToMAC(s);
+            ulong mac = TGSocket.ToMAC(CMAC.Text.Trim());
             CMAC.Text = TGSocket.ToMAC(mac);
             string ip = CIP.Text.Trim();
 
@@ -139,7 +138,7 @@ namespace Admin
                 CPCNAME.Focus();
                 return;
             }
-            s = "";
+            string s = "";
             if (await MainForm.CLL.FindServer(name) >= 0)
             {
                 s = "이미 등록되어 있습니다 !";
