@@ -539,7 +539,7 @@ namespace Admin.NewUI
             get
             {
                 var cp = base.CreateParams;
-                // ORs one extra extended-style bit into the styles the base Form builds.
+                // WS_EX_TOOLWINDOW: a tool window, which the Alt+Tab list leaves out.
                 cp.ExStyle |= 0x80;
                 return cp;
             }
