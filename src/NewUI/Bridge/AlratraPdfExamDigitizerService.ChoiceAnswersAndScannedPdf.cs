@@ -130,6 +130,12 @@ namespace Admin.NewUI.Bridge
             return false;
         }
         /// <summary>
+        /// A choice mark at the start of an answer or choice text. A–E, 1–9, ㄱ–ㅁ and 가, 나, 다, 라,
+        /// 마 are marks only when no other letter, digit or syllable but 번 follows.
+        /// </summary>
+        private const string PdfLeadingChoiceMark = @"[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|(?:[1-9]|[A-Ea-e]|[ㄱ-ㅁ]|[가나다라마])(?=번|[^0-9A-Za-z가-힣]|$)";
+
+        /// <summary>
         /// Resolves a single token in four steps: a leading mark looked up in markMap, an exact
         /// normalized text match, a retry after stripping the mark, then a substring match. Within
         /// each step the first choice in list order wins, and an empty string means no match.
@@ -140,7 +146,7 @@ namespace Admin.NewUI.Bridge
             string raw = rawAnswer.Trim();
             // A leading mark may be followed by "번", "." or ")". markMap is read only on this
             // path, so it must not be null whenever the answer starts with a mark.
-            var mark = Regex.Match(raw, @"^(?<m>[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|(?:[1-9]|[A-Ea-e]|[ㄱ-ㅁ]|[가나다라마])(?=번|[^0-9A-Za-z가-힣]|$))(?:번|[\.)])?");
+            var mark = Regex.Match(raw, "^(?<m>" + PdfLeadingChoiceMark + @")(?:번|[\.)])?");
             if (mark.Success)
             {
                 string n = mark.Groups["m"].Value.Trim();
@@ -158,7 +164,7 @@ namespace Admin.NewUI.Bridge
             if (exact != null) return exact.Id;
             // Strips the leading mark and any spaces after it before normalizing, so a second
             // mark-like character can also be removed on the next pass.
-            string noLeadingMark = Regex.Replace(raw, @"^(?:[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|(?:[1-9]|[A-Ea-e]|[ㄱ-ㅁ]|[가나다라마])(?=번|[^0-9A-Za-z가-힣]|$))(?:번|[\.)])?\s*", string.Empty).Trim();
+            string noLeadingMark = Regex.Replace(raw, "^(?:" + PdfLeadingChoiceMark + @")(?:번|[\.)])?\s*", string.Empty).Trim();
             comparable = NormalizePdfCompare(noLeadingMark);
             exact = choices.FirstOrDefault(x => NormalizePdfCompare(x.Text) == comparable);
             if (exact != null) return exact.Id;
@@ -174,9 +180,8 @@ namespace Admin.NewUI.Bridge
         /// </summary>
         private static string NormalizePdfCompare(string value)
         {
-            // Drops one leading mark. A–E, 1–9, ㄱ–ㅁ and 가, 나, 다, 라, 마 are marks only when no
-            // other letter, digit or syllable but 번 follows, so "Apple", "12" and "거짓" stay whole.
-            value = Regex.Replace(value ?? string.Empty, @"^(?:[①②③④⑤⑥⑦⑧⑨⑩]|[㉠㉡㉢㉣㉤]|[㉦㉧㉨㉩㉪㉫㉬㉭]|\(기|(?:[1-9]|[A-Ea-e]|[ㄱ-ㅁ]|[가나다라마])(?=번|[^0-9A-Za-z가-힣]|$))(?:번|[\.)])?\s*", string.Empty);
+            // Drops one leading mark (PdfLeadingChoiceMark), so "Apple", "12" and "거짓" stay whole.
+            value = Regex.Replace(value ?? string.Empty, "^(?:" + PdfLeadingChoiceMark + @")(?:번|[\.)])?\s*", string.Empty);
             value = Regex.Replace(value, @"\s+", string.Empty);
             // Maps circle and cross symbols to O and X. After lowercasing, "○" compares as "o" and
             // "✕" compares as "x".
