@@ -37,10 +37,6 @@ namespace Admin
     public partial class MainForm : Form
     {
 
-        #region winform 초기창 노멀로 보이게 하기
-        protected override bool DoubleBuffered { get => base.DoubleBuffered; set => base.DoubleBuffered = value; }
-        #endregion
-
         public static readonly string MBOXCAPTION = prideLin.Program.programName;
 
         public void MBox(string text)
